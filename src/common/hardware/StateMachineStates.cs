@@ -8,6 +8,7 @@ namespace solrilin.locators.common.hardware
         unknown = 0,
         stopped,
         initialize,
+        init_port,
         idle,
         waitForOK
     };

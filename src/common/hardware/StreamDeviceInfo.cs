@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using solrilin.locators.common.hardware.impl;
 using System.Xml;
+using solrilin.locators.common.ui;
 
 namespace solrilin.locators.common.hardware
 {

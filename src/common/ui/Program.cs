@@ -5,6 +5,13 @@ using System.Threading;
 using System.Diagnostics;
 using solrilin.locators.common.ui;
 using solrilin.locators;
+#if NEON
+using AppForm = solrilin.locators.neon.ui.NeonAppForm;
+#elif AURORA
+using AppForm = solrilin.locators.aurora.ui.AuroraAppForm;
+#else
+using AppForm = solrilin.locators.lightning.ui.LightningAppForm;
+#endif
 
 namespace solrilin.locators.common.ui
 {
@@ -66,7 +73,7 @@ namespace solrilin.locators.common.ui
             // the process from terminating.
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(Application_UnhandledException);
 
-            Application.Run(new LightningAppForm());
+            Application.Run(new AppForm());
 
             // keep mutex alive
             GC.KeepAlive(_appMutex);

@@ -127,7 +127,7 @@ namespace solrilin.locators.lightning.hardware
             SEG[4] = 0;
             SEG[5] = 0;
             // PAT defaults to RegionBits.BidirLR.
-            DeviceSettingsImpl.Settings["PAT"] = RegionBits.BidirLR;
+            DeviceSettingsImpl.Settings["PAT"] = (int)RegionBits.BidirLR;
         }
     }
 }

@@ -13,6 +13,10 @@ namespace solrilin.locators.common.hardware.impl
         Region7 = 0x0080,
         Region8 = 0x0100,
         /// <summary>
+        /// Both IR banks of the Rack Locator, bits 0 and 1.
+        /// </summary>
+        BidirLR = Region0 | Region1,
+        /// <summary>
         /// All is Region0 through Region8 combined with OR: nine bits, 0x01FF.
         /// </summary>
         All = 0x01FF,
