@@ -865,9 +865,9 @@ namespace solrilin.locators.lightning.ui
                         }
                         else
                         {
-                            // This skips values whose last digit is 8 or 9, so the code stays
-                            // octal. For example, 017 plus 1 is 18, then 19, then shown as "020".
-                            while (val % 10 > 7)
+                            // This skips values with an 8 or 9 in any digit, so the code stays
+                            // octal. For example, 077 plus 1 is shown as "100".
+                            while (val.ToString().IndexOfAny(new char[] { '8', '9' }) >= 0)
                             {
                                 val++;
                             }
@@ -883,9 +883,9 @@ namespace solrilin.locators.lightning.ui
                         }
                         else
                         {
-                            // Stepping down skips the same digits. For example, 020 minus 1 is 19,
-                            // then 18, then shown as "017".
-                            while (val % 10 > 7)
+                            // Stepping down skips the same digits. For example, 100 minus 1 is
+                            // shown as "077".
+                            while (val.ToString().IndexOfAny(new char[] { '8', '9' }) >= 0)
                             {
                                 val--;
                             }

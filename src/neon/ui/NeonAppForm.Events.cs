@@ -162,7 +162,7 @@ namespace solrilin.locators.neon.ui
                         lc++;
 
                         // decimal just does the inc/dec by 1, which octal
-                        // skips 8 and 9 and 18..19, 28..29, etc.
+                        // skips every code with an 8 or 9 in any digit.
 
                         if( tagType == IrTagSupport.Series2 )
                         {
@@ -171,9 +171,9 @@ namespace solrilin.locators.neon.ui
                         }
                         else
                         {
-                            // Octal codes skip a last digit of 8 or 9. For example 017 + 1 = 18,
-                            // then 19, then 20, shown as "020".
-                            while( ( lc % 10 ) > 7 )
+                            // Octal codes skip an 8 or 9 in any digit. For example 077 + 1 is
+                            // shown as "100".
+                            while( lc.ToString().IndexOfAny( new char[] { '8', '9' } ) >= 0 )
                             {
                                 lc++;
                             }
@@ -194,9 +194,8 @@ namespace solrilin.locators.neon.ui
                         }
                         else
                         {
-                            // Decrement mirrors this: 020 - 1 = 19, then 18, then 17, shown as
-                            // "017".
-                            while( ( lc % 10 ) > 7 )
+                            // Decrement mirrors this: 100 - 1 is shown as "077".
+                            while( lc.ToString().IndexOfAny( new char[] { '8', '9' } ) >= 0 )
                             {
                                 lc--;
                             }
