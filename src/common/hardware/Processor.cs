@@ -229,7 +229,7 @@ namespace solrilin.locators.common.hardware
           // I'm not able to open the port - set up to hold and periodically try again
           case StateMachineStates.init_port:
             _newState = StateMachineStates.initialize;
-            break;
+            goto case StateMachineStates.initialize;
 
           case StateMachineStates.idle:
             // did we get here while still starting during opening sequence?  if so move to Started condition

@@ -410,6 +410,8 @@ namespace solrilin.locators.common.hardware
         // recover any extra data that was returned but not requested in this read
         assembled = assembled.Substring(index + 1);
         }
+      else if (retVal > 0)
+        retVal = 0;
 
       // store left over data in the left overs
       if (assembled.Length > 0)

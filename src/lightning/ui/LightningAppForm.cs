@@ -126,6 +126,7 @@ namespace solrilin.locators.lightning.ui
             _appSettings.ReadExistingConfig();
             _appSettings.FindNeon();
             _neonProc.Info = _appSettings.NeonInfo;
+            _neonProc.DevSettings = _devSettings;
 
             if ( _manufacturing )
             {
