@@ -6,7 +6,8 @@
  * whose port is that pseudo-terminal, and writes its state to <port>.state after every change.
  *
  * Usage: LocatorStub.exe MODEL PORT [key=value ...]
- *   sn=  pw=  ver=  det=d0,d1 (detected segments, -1 is overload)  mA=a,b  power=0 (no supply)
+ *   sn=  pw=  ver=  exp=e0,e1 (expected segments)  det=d0,d1 (detected, -1 is overload)  mA=a,b
+ *   power=0 (no supply)  NAME=value (a setting's value at start, e.g. LOC=42)
  *   team=slot:format:location:diag;...  (RIR)   tags=pseudo:tagid;...  (INV)   batt=current
  *   register=0  (the caller registers the device itself, see UsbRegistry)
  */
@@ -45,6 +46,12 @@ class LocatorStub
         for (int i = 0; i < _flash.Length; i++)
             _flash[i] = 0xFF;
         Defaults();
+        foreach (KeyValuePair<string, string> kv in _opt)
+            if (_set.ContainsKey(kv.Key))
+                _set[kv.Key] = kv.Value;
+        string[] exp = Opt("exp", "0,0").Split(',');
+        _seg[0] = int.Parse(exp[0]);
+        _seg[1] = int.Parse(exp[1]);
         ProcessStartInfo pty = new ProcessStartInfo("socat", "PTY,link=" + _port + ",raw,echo=0 STDIO");
         pty.UseShellExecute = false;
         pty.RedirectStandardInput = true;

@@ -12,6 +12,11 @@ static class Priv
         return target.GetType().GetMethod(method, All).Invoke(target, args);
     }
 
+    public static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, All).SetValue(target, value);
+    }
+
     public static T Get<T>(object target, string field)
     {
         return (T)target.GetType().GetField(field, All).GetValue(target);

@@ -1,10 +1,37 @@
 extern alias rack;
+using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
+using rack::solrilin.locators.common.ui;
 using rack::solrilin.locators.lightning.hardware;
+using rack::solrilin.locators.lightning.ui;
 
-public class RackTests
+public class RackTests : IDisposable
 {
+    readonly string _settingsDir = Path.Combine(Path.GetTempPath(), "rack-" + Guid.NewGuid().ToString("N"));
+    LightningAppForm _form;
+
+    LightningAppForm Start(bool manufacturing = false, string answerPrompt = "No", string status = "Connected")
+    {
+        Ui.Reset(f => f.Text == "Rack Locator Utility" ? answerPrompt : null);
+        Constants.SettingsDir = _settingsDir;
+        _form = new LightningAppForm();
+        Priv.Set(_form, "_manufacturing", manufacturing);
+        return Ui.Start(_form, status);
+    }
+
+    T Item<T>(string name) { return Priv.Get<T>(_form, name); }
+    void Click(string menuItem) { Item<ToolStripMenuItem>(menuItem).PerformClick(); }
+
+    public void Dispose()
+    {
+        if (_form != null && !_form.IsDisposed)
+            Ui.Close(_form);
+    }
+
     [Fact]
     public void SavedConfigurationReadsBack()
     {
@@ -22,5 +49,229 @@ public class RackTests
         Assert.Equal(3, read.getInt("PAT"));
         Assert.Equal(7, ((int[])read.getObject("SEG"))[1]);
         Assert.Equal(file, read.getFilename());
+    }
+
+    [Fact]
+    public void ConnectsAtStartAndKeepsTheAutoReadChoice()
+    {
+        using (var locator = new Locator("A740", "LOC=42", "ver=1.07"))
+        {
+            Start(answerPrompt: "Yes");
+            Assert.Equal("A740", Ui.Text(_form, "_modelDisplayLabel"));
+            Assert.Equal("1.07", Ui.Text(_form, "_versionDisplayLabel"));
+            Assert.Equal(locator.Serial, Ui.Text(_form, "_serNumDisplayLabel"));
+            Ui.Until(() => Ui.Text(_form, "_locationCodeTextBox") == "0042");
+            Assert.Contains(Ui.Seen, s => s.Contains("read the existing configuration"));
+
+            Click("_autoReadAlwaysToolStripMenuItem");
+            Ui.Close(_form);
+            Start();
+            Ui.Until(() => Ui.Text(_form, "_locationCodeTextBox") == "0042");
+            Assert.DoesNotContain(Ui.Seen, s => s.Contains("read the existing configuration"));
+            Assert.True(Item<ToolStripMenuItem>("_autoReadAlwaysToolStripMenuItem").Checked);
+        }
+    }
+
+    [Fact]
+    public void SelectsOneOfTwoDevices()
+    {
+        using (var first = new Locator("A740"))
+        using (var second = new Locator("A740", "LOC=7"))
+        {
+            Start(status: "Disconnected");
+            Ui.Reset(f =>
+            {
+                var list = Priv.Get<ComboBox>(f, "_deviceComboBox");
+                if (list.Items.Count != 2)
+                    return null;
+                list.SelectedIndex = 1;
+                return "OK";
+            });
+            Click("_selectDevicesToolStripMenuItem");
+            Ui.Answer = f => "No";
+            Ui.Until(() => Ui.Status(_form) == "Connected" && Ui.Text(_form, "_serNumDisplayLabel") == second.Serial);
+        }
+    }
+
+    [Fact]
+    public void EditsAndAppliesSettings()
+    {
+        using (var locator = new Locator("A740"))
+        {
+            Start();
+            var code = Item<TextBox>("_locationCodeTextBox");
+            code.Text = "0123";
+            Priv.Call(_form, "_locationCodeTextBox_KeyPress", code, new KeyPressEventArgs('+'));
+            Priv.Call(_form, "_locationCodeTextBox_KeyDown", code, new KeyEventArgs(Keys.Up));
+            Priv.Call(_form, "_locationCodeTextBox_KeyDown", code, new KeyEventArgs(Keys.Down));
+            Assert.Equal("0124", code.Text);
+            Item<TrackBar>("_irIntensityTrackBar").Value = 4;
+            Assert.Equal("50%", Ui.Text(_form, "_irIntensityDisplayLabel"));
+            Item<CheckBox>("_checkBoxBank1").Checked = false;
+
+            Click("_applySettingsToolStripMenuItem");
+            Ui.Until(() => locator.State["PAT"] == "0001");
+            Assert.Equal("124", locator.State["LOC"]);
+            Assert.Equal("4", locator.State["BRT"]);
+
+            Click("_autoReadNeverToolStripMenuItem");
+            Click("_applySettingsAndIncrementToolStripMenuItem");
+            Ui.Until(() => code.Text == "0125");
+            Assert.Equal("124", locator.State["LOC"]);
+
+            Item<CheckBox>("_bank0CheckBox").Checked = false;
+            Ui.Reset(f => "OK");
+            Click("_applySettingsToolStripMenuItem");
+            Ui.Until(() => Ui.Seen.Any(s => s.Contains("At least one bank")));
+            Assert.Equal("0001", locator.State["PAT"]);
+        }
+    }
+
+    [Fact]
+    public void AsksForThePasswordTheDeviceWants()
+    {
+        using (var locator = new Locator("A740", "pw=secret"))
+        {
+            Ui.Reset(f =>
+            {
+                if (!(f is EnterPasswordDialog))
+                    return "No";
+                Priv.Get<TextBox>(f, "_passwordTextBox").Text = "secret";
+                return "OK";
+            });
+            Constants.SettingsDir = _settingsDir;
+            _form = new LightningAppForm();
+            _form.Show();
+            Ui.Until(() => Ui.Status(_form) == "Connected");
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Login"));
+            Assert.Equal(locator.Serial, Ui.Text(_form, "_serNumDisplayLabel"));
+        }
+    }
+
+    [Fact]
+    public void SetsTheSerialNumberAndResetsToDefaults()
+    {
+        using (var locator = new Locator("A740", "LOC=42"))
+        {
+            Start(manufacturing: true);
+            Ui.Reset(f =>
+            {
+                ((ChangeSerialNumDialog)f).SerialNum = "RACK77";
+                return "OK";
+            });
+            Click("_setSerialnumberToolStripMenuItem");
+            Ui.Answer = f => "No";
+            Ui.Until(() => Ui.Status(_form) == "Connected" && Ui.Text(_form, "_serNumDisplayLabel") == "RACK77");
+
+            Click("_resetToDefaultSettingsToolStripMenuItem");
+            Ui.Until(() => locator.State["LOC"] == "1");
+            Ui.Until(() => Ui.Status(_form) == "Connected");
+        }
+    }
+
+    string Calibrate(string status, string counts = "5")
+    {
+        string result = null;
+        Ui.Reset(f =>
+        {
+            if (!(f is CalibrateSegmentsDialog))
+                return "OK";
+            var state = Priv.Get<TextBox>(f, "_statusLabel");
+            if (result == null)
+            {
+                result = "";
+                Priv.Get<TextBox>(f, "_b0SegTextBox").Text = counts;
+                Priv.Get<TextBox>(f, "_b1SegTextBox").Text = counts;
+                Ui.Click(f, "Calibrate");
+            }
+            else if (state.Text.StartsWith(status))
+            {
+                var passFail = Priv.Get<Label>(f, "_passFailLabel");
+                result = state.Text + (passFail.Visible ? " " + passFail.Text : "");
+                return "Close";
+            }
+            return null;
+        });
+        Click("_calibrateSegCountsToolStripMenuItem");
+        return result;
+    }
+
+    [Fact]
+    public void CalibratesSegmentCounts()
+    {
+        using (new Locator("A740", "power=0"))
+        {
+            Start();
+            Assert.Equal("Error: Power supply not connected", Calibrate("Error"));
+            Ui.Close(_form);
+        }
+        using (var locator = new Locator("A740"))
+        {
+            Start();
+            Assert.Equal("Calibration complete", Calibrate("Calibration complete"));
+            Assert.Equal("5,5", locator.State["SEG"]);
+        }
+    }
+
+    [Fact]
+    public void GradesCalibrationInManufacturing()
+    {
+        using (new Locator("A740"))
+        {
+            Start(manufacturing: true);
+            Assert.EndsWith(" PASS", Calibrate("=CAL,"));
+            Assert.EndsWith(" FAIL", Calibrate("=CAL,", "3"));
+        }
+    }
+
+    [Fact]
+    public void ShowsLiveSegmentStatus()
+    {
+        using (new Locator("A740", "exp=5,5", "det=4,-1", "mA=150,250"))
+        {
+            Start(manufacturing: true, answerPrompt: "Yes");
+            Priv.Set(_form, "_highThresh", 240);
+            Ui.Until(() => Ui.Text(_form, "_bank0SegDetTextBox") == "4" && Ui.Text(_form, "_bank1mAlabel") == "HIGH 250mA");
+            Assert.Equal("OL", Ui.Text(_form, "_bank1SegDetTextBox"));
+            Assert.Equal(Color.Red, Item<TextBox>("_bank0SegDetTextBox").ForeColor);
+            Assert.Equal("LOW 150mA", Ui.Text(_form, "_bank0mAlabel"));
+        }
+    }
+
+    [Fact]
+    public void DisconnectsAndConnectsAgain()
+    {
+        using (new Locator("A740"))
+        {
+            Start();
+            Item<Button>("_disconnectButton").Visible = true;
+            Item<Button>("_disconnectButton").PerformClick();
+            Ui.Until(() => Ui.Status(_form) == "Disconnected");
+            Assert.Equal("Auto Connect", Ui.Text(_form, "_disconnectButton"));
+            Item<Button>("_disconnectButton").PerformClick();
+            Ui.Until(() => Ui.Status(_form) == "Connected");
+        }
+    }
+
+    [Fact]
+    public void AsksBeforeClosingWithUnsavedOrUnappliedSettings()
+    {
+        using (new Locator("A740"))
+        {
+            Start();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rlc");
+            Item<rack::solrilin.locators.common.hardware.DeviceSettings>("_devSettings").SaveConfig(file);
+            Item<TextBox>("_locationCodeTextBox").Text = "0077";
+
+            Ui.Reset(f => "Cancel");
+            _form.Close();
+            Assert.False(_form.IsDisposed);
+            Assert.Contains(Ui.Seen, s => s == "Configuration modified: Do you want to save changes to " + Path.GetFileName(file) + "?");
+
+            Ui.Reset(f => "No");
+            _form.Close();
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Configuration modified"));
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Settings not applied to device"));
+        }
     }
 }

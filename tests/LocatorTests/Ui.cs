@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+/// <summary>
+/// Runs the forms' message loop in a test and answers their modal dialogs as a user would.
+/// </summary>
+static class Ui
+{
+    /// <summary>Given each open modal dialog on every tick until it returns the text of the button to press.</summary>
+    public static Func<Form, string> Answer;
+    /// <summary>"caption: message" of every modal dialog seen since the last Reset.</summary>
+    public static List<string> Seen = new List<string>();
+    static HashSet<Form> _handled = new HashSet<Form>(), _seen = new HashSet<Form>();
+
+    [ThreadStatic] static System.Windows.Forms.Timer _timer;
+
+    /// <summary>Sets the answers and starts answering on this thread, inside modal loops too.</summary>
+    public static void Reset(Func<Form, string> answer)
+    {
+        Answer = answer;
+        Seen.Clear();
+        if (_timer == null)
+        {
+            _timer = new System.Windows.Forms.Timer { Interval = 100 };
+            _timer.Tick += delegate { AnswerDialogs(); };
+            _timer.Start();
+        }
+    }
+
+    public static void Until(Func<bool> done, int seconds = 20)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!done())
+        {
+            if (DateTime.Now > end)
+                throw new TimeoutException("dialogs seen: " + string.Join(" | ", Seen));
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+    }
+
+    public static void Wait(int milliseconds)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+        Until(() => DateTime.Now > end);
+    }
+
+    static void AnswerDialogs()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+        {
+            if (!form.Modal || !form.Visible || _handled.Contains(form))
+                continue;
+            if (_seen.Add(form))
+                Seen.Add(form.Text + ": " + Message(form));
+            string button = Answer == null ? null : Answer(form);
+            if (button != null)
+            {
+                _handled.Add(form);
+                Click(form, button);
+            }
+        }
+    }
+
+    /// <summary>Shows a main form and runs it until its splash has closed and its status reads status.</summary>
+    public static T Start<T>(T form, string status = "Connected") where T : Form
+    {
+        form.Show();
+        Until(() => Priv.Get<Form>(form, "_splash") == null && Status(form) == status
+            && !Priv.Get<bool>(form, "_promptToReadDeviceConfiguration") && !Priv.Get<bool>(form, "_popUpShowing"));
+        return form;
+    }
+
+    public static string Status(Form form)
+    {
+        return Priv.Get<Control>(form, "_statusDisplayLabel").Text;
+    }
+
+    public static string Text(Form form, string control)
+    {
+        return Priv.Get<Control>(form, control).Text;
+    }
+
+    /// <summary>Closes a main form, answering No to its save and apply prompts.</summary>
+    public static void Close(Form form)
+    {
+        Reset(f => "No");
+        form.Close();
+        // The main form's own timer outlives it; in the program the process ends here.
+        Priv.Get<System.Windows.Forms.Timer>(form, "_periodicTimer").Enabled = false;
+        form.Dispose();
+        Wait(200);
+    }
+
+    public static string Message(Form form)
+    {
+        var field = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        return field == null ? "" : (string)field.GetValue(form);
+    }
+
+    public static void Click(Control parent, string text)
+    {
+        foreach (Control c in parent.Controls)
+        {
+            if (c is Button && c.Text.Replace("&", "") == text)
+            {
+                ((Button)c).PerformClick();
+                return;
+            }
+            if (c.HasChildren)
+                Click(c, text);
+        }
+    }
+}
