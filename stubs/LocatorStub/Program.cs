@@ -5,7 +5,7 @@
  * text protocol the utilities use on a pseudo-terminal, which socat makes at PORT. It registers itself in the (Mono) registry as an attached USB serial device
  * whose port is that pseudo-terminal, and writes its state to <port>.state after every change.
  *
- * Usage: LocatorStub.exe MODEL PORT [key=value ...]
+ * Usage: LocatorStub.exe MODEL PORT [key=value ...]   or   LocatorStub.exe bootloader MODEL DEVICEFILE
  *   sn=  pw=  ver=  exp=e0,e1 (expected segments)  det=d0,d1 (detected, -1 is overload)  mA=a,b
  *   power=0 (no supply)  NAME=value (a setting's value at start, e.g. LOC=42)
  *   team=slot:format:location:diag;...  (RIR)   tags=pseudo:tagid;...  (INV)   batt=current
@@ -33,6 +33,13 @@ class LocatorStub
 
     static void Main(string[] args)
     {
+        if (args[0] == "bootloader")
+        {
+            // A Proximity Locator in its USB boot loader: libBSL430.so plays it while the file exists.
+            UsbRegistry.AttachBootLoader(args[1]);
+            File.WriteAllText(args[2], args[1]);
+            return;
+        }
         _model = args[0];
         _port = args[1];
         for (int i = 2; i < args.Length; i++)

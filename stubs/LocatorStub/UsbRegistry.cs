@@ -11,6 +11,7 @@ using Microsoft.Win32;
 public static class UsbRegistry
 {
     const string Devices = "SYSTEM\\CurrentControlSet\\Services\\usbser\\Enum";
+    const string HidDevices = "SYSTEM\\CurrentControlSet\\Services\\HidUsb\\Enum";
 
     static string Instance(string model, string serial)
     {
@@ -37,9 +38,27 @@ public static class UsbRegistry
         Registry.LocalMachine.DeleteSubKeyTree("SYSTEM\\CurrentControlSet\\Enum\\" + instance, false);
     }
 
+    /// <summary>
+    /// A Proximity Locator's boot loader under HidUsb\Enum, where BSL430.GetBSLUSBDeviceVersion
+    /// reads its model from the HardwareID revision.
+    /// </summary>
+    public static void AttachBootLoader(string model)
+    {
+        string instance = "HID\\Vid_1c40&Pid_05f4\\1";
+        string rev = model == "A761" ? "0200" : model == "A762" ? "0300" : "0100";
+        Update(HidDevices, instance, true);
+        using (RegistryKey dev = Registry.LocalMachine.CreateSubKey("SYSTEM\\CurrentControlSet\\Enum\\" + instance))
+            dev.SetValue("HardwareID", new string[] { "HID\\Vid_1c40&Pid_05f4&Rev_" + rev, "HID\\Vid_1c40&Pid_05f4" });
+    }
+
     static void Update(string instance, bool attach)
     {
-        using (RegistryKey list = Registry.LocalMachine.CreateSubKey(Devices))
+        Update(Devices, instance, attach);
+    }
+
+    static void Update(string devicesKey, string instance, bool attach)
+    {
+        using (RegistryKey list = Registry.LocalMachine.CreateSubKey(devicesKey))
         {
             List<string> devices = new List<string>();
             int count = (int)list.GetValue("Count", 0);

@@ -16,11 +16,11 @@ public class RackTests : IDisposable
 
     LightningAppForm Start(bool manufacturing = false, string answerPrompt = "No", string status = "Connected")
     {
-        Ui.Reset(f => f.Text == "Rack Locator Utility" ? answerPrompt : null);
-        Constants.SettingsDir = _settingsDir;
-        _form = new LightningAppForm();
-        Priv.Set(_form, "_manufacturing", manufacturing);
-        return Ui.Start(_form, status);
+        return Ui.Launch(() =>
+        {
+            Constants.SettingsDir = _settingsDir;
+            return _form = new LightningAppForm();
+        }, "Rack Locator Utility", manufacturing, answerPrompt, status);
     }
 
     T Item<T>(string name) { return Priv.Get<T>(_form, name); }

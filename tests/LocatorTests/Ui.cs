@@ -13,7 +13,8 @@ static class Ui
     public static Func<Form, string> Answer;
     /// <summary>"caption: message" of every modal dialog seen since the last Reset.</summary>
     public static List<string> Seen = new List<string>();
-    static HashSet<Form> _handled = new HashSet<Form>(), _seen = new HashSet<Form>();
+    static HashSet<Form> _handled = new HashSet<Form>();
+    static Dictionary<Form, DateTime> _seen = new Dictionary<Form, DateTime>();
 
     [ThreadStatic] static System.Windows.Forms.Timer _timer;
 
@@ -54,15 +55,26 @@ static class Ui
         {
             if (!form.Modal || !form.Visible || _handled.Contains(form))
                 continue;
-            if (_seen.Add(form))
-                Seen.Add(form.Text + ": " + Message(form));
-            string button = Answer == null ? null : Answer(form);
-            if (button != null)
+            if (!_seen.ContainsKey(form))
             {
-                _handled.Add(form);
-                Click(form, button);
+                _seen[form] = DateTime.Now;
+                Seen.Add(form.Text + ": " + Message(form));
             }
+            string button = Answer == null ? null : Answer(form);
+            if (button != null && Click(form, button))
+                _handled.Add(form);
+            else if (DateTime.Now - _seen[form] > TimeSpan.FromSeconds(30))
+                form.Close(); // a dialog nobody answers would stop the whole run
         }
+    }
+
+    /// <summary>Creates a main form as its program does and runs it until it reads status; its read prompt gets answerPrompt.</summary>
+    public static T Launch<T>(Func<T> create, string product, bool manufacturing, string answerPrompt, string status) where T : Form
+    {
+        Reset(f => f.Text == product ? answerPrompt : null);
+        T form = create();
+        Priv.Set(form, "_manufacturing", manufacturing);
+        return Start(form, status);
     }
 
     /// <summary>Shows a main form and runs it until its splash has closed and its status reads status.</summary>
@@ -101,17 +113,18 @@ static class Ui
         return field == null ? "" : (string)field.GetValue(form);
     }
 
-    public static void Click(Control parent, string text)
+    public static bool Click(Control parent, string text)
     {
         foreach (Control c in parent.Controls)
         {
             if (c is Button && c.Text.Replace("&", "") == text)
             {
                 ((Button)c).PerformClick();
-                return;
+                return true;
             }
-            if (c.HasChildren)
-                Click(c, text);
+            if (c.HasChildren && Click(c, text))
+                return true;
         }
+        return false;
     }
 }
