@@ -54,16 +54,7 @@ public class RoomTests : IDisposable
         using (var second = new Locator("A750"))
         {
             Start(status: "Disconnected");
-            Ui.Reset(f =>
-            {
-                var list = Priv.Get<ComboBox>(f, "_deviceComboBox");
-                if (list.Items.Count != 2)
-                    return null;
-                list.SelectedIndex = 1;
-                return "OK";
-            });
-            Click("_selectDevicesToolStripMenuItem");
-            Ui.Answer = f => "No";
+            Ui.SelectSecondDevice(_form);
             Ui.Until(() => Ui.Status(_form) == "Connected" && Ui.Text(_form, "_serNumDisplayLabel") == second.Serial);
         }
     }

@@ -77,6 +77,21 @@ static class Ui
         return Start(form, status);
     }
 
+    /// <summary>Picks the second of two attached devices through Device > Select device.</summary>
+    public static void SelectSecondDevice(Form form)
+    {
+        Reset(f =>
+        {
+            var list = Priv.Get<ComboBox>(f, "_deviceComboBox");
+            if (list.Items.Count != 2)
+                return null;
+            list.SelectedIndex = 1;
+            return "OK";
+        });
+        Priv.Get<ToolStripMenuItem>(form, "_selectDevicesToolStripMenuItem").PerformClick();
+        Answer = f => "No";
+    }
+
     /// <summary>Shows a main form and runs it until its splash has closed and its status reads status.</summary>
     public static T Start<T>(T form, string status = "Connected") where T : Form
     {
