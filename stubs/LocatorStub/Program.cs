@@ -8,6 +8,7 @@
  * Usage: LocatorStub.exe MODEL PORT [key=value ...]   or   LocatorStub.exe bootloader MODEL DEVICEFILE
  *   sn=  pw=  ver=  exp=e0,e1 (expected segments)  det=d0,d1 (detected, -1 is overload)  mA=a,b
  *   power=0 (no supply)  NAME=value (a setting's value at start, e.g. LOC=42)
+ *   stuck=ADDR (a flash byte, in hex, that stays erased when programmed)
  *   team=slot:format:location:diag;...  (RIR)   tags=pseudo:tagid;...  (INV)   batt=current
  *   register=0  (the caller registers the device itself, see UsbRegistry)
  */
@@ -49,7 +50,7 @@ class LocatorStub
         }
         _sn = Opt("sn", _model + "0001");
         _pw = Opt("pw", "");
-        _ver = Opt("ver", _model == "A750" ? "1.35" : "1.05");
+        _ver = Opt("ver", IsRoom ? "1.35" : IsRack ? "1.05" : "1.10");
         for (int i = 0; i < _flash.Length; i++)
             _flash[i] = 0xFF;
         Defaults();
@@ -228,7 +229,8 @@ class LocatorStub
             if (!_bootMode || addr < FlashStart || addr + count > FlashEnd || t[3].Length != count * 2)
                 error = "E,01";
             else for (int i = 0; i < count; i++)
-                _flash[addr - FlashStart + i] = Convert.ToByte(t[3].Substring(i * 2, 2), 16);
+                if (addr + i != Convert.ToInt32(Opt("stuck", "0"), 16))
+                    _flash[addr - FlashStart + i] = Convert.ToByte(t[3].Substring(i * 2, 2), 16);
             break;
         case "CHKAPP":
             int sum = 0;

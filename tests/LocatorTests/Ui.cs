@@ -61,8 +61,13 @@ static class Ui
                 Seen.Add(form.Text + ": " + Message(form));
             }
             string button = Answer == null ? null : Answer(form);
-            if (button != null && Click(form, button))
+            if (button != null)
+            {
+                // Pressed from the message loop, not from inside this tick, so a dialog that the
+                // press opens is answered too (Mono does not nest a timer's ticks).
                 _handled.Add(form);
+                form.BeginInvoke((MethodInvoker)delegate { Click(form, button); });
+            }
             else if (DateTime.Now - _seen[form] > TimeSpan.FromSeconds(30))
                 form.Close(); // a dialog nobody answers would stop the whole run
         }
