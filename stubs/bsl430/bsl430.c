@@ -8,7 +8,7 @@
  *   - The password is the 32-byte vector block at 0xFFE0. A wrong password mass-erases the flash,
  *     after which the all-0xFF default password matches.
  *   - TI-TXT text is written into flash; a write to 0x0120 (PMMCTL0) is the forced reset, which
- *     ends the session.
+ *     ends the session; with a reset vector in flash the device then leaves the boot loader.
  *   - CRC_Check leaves the CRC-16 of the flash contents (low byte first) in the RX buffer.
  */
 #include <stdio.h>
@@ -222,8 +222,10 @@ unsigned int BSL_RX_TXT(const char *text, unsigned char fast)
         if (block.numberOfBytes == 0)
             break;
         if (block.startAddr == 0x0120) {
-            /* PMMCTL0 with PMMSWBOR: the device resets and leaves the boot loader */
+            /* PMMCTL0 with PMMSWBOR: the device resets; with a reset vector it starts its application */
             session = unlocked = 0;
+            if (flash[0xFFFE] != 0xFF || flash[0xFFFF] != 0xFF)
+                remove(path("bsl430.device"));
             return 0;
         }
         for (unsigned int i = 0; i < block.numberOfBytes; i++)

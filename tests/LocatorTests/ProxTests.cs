@@ -28,7 +28,14 @@ public class ProxTests : IDisposable
     public void Dispose()
     {
         if (_form != null && !_form.IsDisposed)
-            Ui.Close(_form);
+            Close();
+    }
+
+    /// <summary>The boot loader outlives the form in this process; in the program the process ends with it.</summary>
+    void Close()
+    {
+        prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).removeBSLDeviceStatusDelegate(_form.bslDeviceStatusChanged);
+        Ui.Close(_form);
     }
 
     [Fact]
@@ -43,7 +50,7 @@ public class ProxTests : IDisposable
                 Assert.Equal(c[0], Ui.Text(_form, "_modelDisplayLabel"));
                 Assert.Equal(locator.Serial, Ui.Text(_form, "_serNumDisplayLabel"));
                 Ui.Until(() => Ui.Text(_form, "_batteryStatusLabel") == c[2]);
-                Ui.Close(_form);
+                Close();
             }
         }
     }
@@ -138,7 +145,7 @@ public class ProxTests : IDisposable
         {
             Start();
             Assert.Equal("2 tag(s) seen: 17/00A1B2 18/00C3D4", Diagnostics());
-            Ui.Close(_form);
+            Close();
         }
         using (new Locator("A760"))
         {
@@ -192,6 +199,12 @@ public class ProxTests : IDisposable
         using (new Locator("A760"))
         {
             Start();
+            Item<NumericUpDown>("_locationCodeTextBox").Text = "77";
+            Ui.Reset(f => "Cancel");
+            _form.Close();
+            Assert.False(_form.IsDisposed);
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Settings not applied"));
+
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".plc");
             Item<NumericUpDown>("_locationCodeTextBox").Text = "321";
             Ui.Reset(f =>
@@ -211,18 +224,33 @@ public class ProxTests : IDisposable
             Click("_aboutAppToolStripMenuItem");
             Assert.Equal(new[] { "About: " }, Ui.Seen);
 
-            Item<NumericUpDown>("_locationCodeTextBox").Text = "77";
-            Ui.Reset(f => "Cancel");
-            _form.Close();
-            Assert.False(_form.IsDisposed);
-            Assert.Contains(Ui.Seen, s => s.StartsWith("Settings not applied"));
-
             var disconnect = Item<Button>("_disconnectButton");
             disconnect.Visible = true;
             disconnect.PerformClick();
             Ui.Until(() => Ui.Status(_form) == "Disconnected");
             disconnect.PerformClick();
             Ui.Until(() => Ui.Status(_form) == "Connected");
+        }
+    }
+
+    [Fact]
+    public void LeavesABootLoaderDeviceAloneWhenTheUpgradeIsDeclined()
+    {
+        string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
+        File.WriteAllText(device, "A760");
+        try
+        {
+            Ui.Launch(() =>
+            {
+                Constants.SettingsDir = _settingsDir;
+                return _form = new AuroraAppForm();
+            }, "Firmware Upgrade Required", false, "No", "Disconnected");
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Firmware Upgrade Required"));
+            Assert.True(File.Exists(device));
+        }
+        finally
+        {
+            File.Delete(device);
         }
     }
 }
