@@ -14,7 +14,7 @@ using prox::solrilin.locators.common.hardware;
 [Trait("Category", "Interpreter")]
 public class BootLoaderTests : SystemMessageSource
 {
-    public void addSystemMessageDelegate(SystemMessageDelegate messageDelegate) { }
+    void SystemMessageSource.addSystemMessageDelegate(SystemMessageDelegate messageDelegate) { }
 
     [Fact]
     public void InstallsTheBundledImageThroughTheBootLoader()
