@@ -9,7 +9,7 @@ using System.Threading;
 /// One locator stand-in (stubs/LocatorStub) on its own pseudo-terminal, registered as attached in
 /// this process's registry view.
 /// </summary>
-sealed class Locator : IDisposable
+public sealed class Locator : IDisposable
 {
     static int _count;
     readonly Process _process;

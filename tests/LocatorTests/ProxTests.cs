@@ -7,25 +7,21 @@ using Xunit;
 using prox::solrilin.locators.aurora.ui;
 using prox::solrilin.locators.common.ui;
 
-public class ProxTests : IDisposable
+public class ProxTests : FormTests
 {
-    readonly string _settingsDir = Path.Combine(Path.GetTempPath(), "prox-" + Guid.NewGuid().ToString("N"));
-    AuroraAppForm _form;
 
     AuroraAppForm Start(bool manufacturing = false, string answerPrompt = "No", string status = "Connected")
     {
         return Ui.Launch(() =>
         {
             Constants.SettingsDir = _settingsDir;
-            return _form = new AuroraAppForm();
+            return (AuroraAppForm)(_form = new AuroraAppForm());
         }, "Proximity Locator Utility", manufacturing, answerPrompt, status);
     }
 
-    T Item<T>(string name) { return Priv.Get<T>(_form, name); }
-    void Click(string menuItem) { Item<ToolStripMenuItem>(menuItem).PerformClick(); }
     prox::solrilin.locators.common.hardware.DeviceSettings Settings { get { return Item<prox::solrilin.locators.common.hardware.DeviceSettings>("_devSettings"); } }
 
-    public void Dispose()
+    public override void Dispose()
     {
         if (_form != null && !_form.IsDisposed)
             Close();
@@ -34,7 +30,7 @@ public class ProxTests : IDisposable
     /// <summary>The boot loader outlives the form in this process; in the program the process ends with it.</summary>
     void Close()
     {
-        prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).removeBSLDeviceStatusDelegate(_form.bslDeviceStatusChanged);
+        prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).removeBSLDeviceStatusDelegate(((AuroraAppForm)_form).bslDeviceStatusChanged);
         Ui.Close(_form);
     }
 
@@ -159,13 +155,7 @@ public class ProxTests : IDisposable
     {
         using (new Locator("A760", "pw=prox1"))
         {
-            Ui.Reset(f =>
-            {
-                if (!(f is EnterPasswordDialog))
-                    return "No";
-                Priv.Get<TextBox>(f, "_passwordTextBox").Text = "prox1";
-                return "OK";
-            });
+            Ui.Reset(f => EnterPassword(f, "prox1"));
             Constants.SettingsDir = _settingsDir;
             _form = new AuroraAppForm();
             _form.Show();
@@ -180,16 +170,7 @@ public class ProxTests : IDisposable
         using (var locator = new Locator("A760", "LOC=42"))
         {
             Start(manufacturing: true);
-            Ui.Reset(f =>
-            {
-                ((ChangeSerialNumDialog)f).SerialNum = "PROX77";
-                return "OK";
-            });
-            Click("_setSerialnumberToolStripMenuItem");
-            Ui.Answer = f => "No";
-            Ui.Until(() => Ui.Status(_form) == "Connected" && Ui.Text(_form, "_serNumDisplayLabel") == "PROX77");
-            Click("_resetToDefaultSettingsToolStripMenuItem");
-            Ui.Until(() => locator.State["LOC"] == "1");
+            SetSerialNumberAndReset(locator, "PROX77");
         }
     }
 
@@ -224,12 +205,7 @@ public class ProxTests : IDisposable
             Click("_aboutAppToolStripMenuItem");
             Assert.Equal(new[] { "About: " }, Ui.Seen);
 
-            var disconnect = Item<Button>("_disconnectButton");
-            disconnect.Visible = true;
-            disconnect.PerformClick();
-            Ui.Until(() => Ui.Status(_form) == "Disconnected");
-            disconnect.PerformClick();
-            Ui.Until(() => Ui.Status(_form) == "Connected");
+            DisconnectAndConnectAgain();
         }
     }
 
@@ -243,7 +219,7 @@ public class ProxTests : IDisposable
             Ui.Launch(() =>
             {
                 Constants.SettingsDir = _settingsDir;
-                return _form = new AuroraAppForm();
+                return (AuroraAppForm)(_form = new AuroraAppForm());
             }, "Firmware Upgrade Required", false, "No", "Disconnected");
             Assert.Contains(Ui.Seen, s => s.StartsWith("Firmware Upgrade Required"));
             Assert.True(File.Exists(device));

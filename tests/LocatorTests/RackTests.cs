@@ -9,28 +9,18 @@ using rack::solrilin.locators.common.ui;
 using rack::solrilin.locators.lightning.hardware;
 using rack::solrilin.locators.lightning.ui;
 
-public class RackTests : IDisposable
+public class RackTests : FormTests
 {
-    readonly string _settingsDir = Path.Combine(Path.GetTempPath(), "rack-" + Guid.NewGuid().ToString("N"));
-    LightningAppForm _form;
 
     LightningAppForm Start(bool manufacturing = false, string answerPrompt = "No", string status = "Connected")
     {
         return Ui.Launch(() =>
         {
             Constants.SettingsDir = _settingsDir;
-            return _form = new LightningAppForm();
+            return (LightningAppForm)(_form = new LightningAppForm());
         }, "Rack Locator Utility", manufacturing, answerPrompt, status);
     }
 
-    T Item<T>(string name) { return Priv.Get<T>(_form, name); }
-    void Click(string menuItem) { Item<ToolStripMenuItem>(menuItem).PerformClick(); }
-
-    public void Dispose()
-    {
-        if (_form != null && !_form.IsDisposed)
-            Ui.Close(_form);
-    }
 
     [Fact]
     public void SavedConfigurationReadsBack()
@@ -123,13 +113,7 @@ public class RackTests : IDisposable
     {
         using (var locator = new Locator("A740", "pw=secret"))
         {
-            Ui.Reset(f =>
-            {
-                if (!(f is EnterPasswordDialog))
-                    return "No";
-                Priv.Get<TextBox>(f, "_passwordTextBox").Text = "secret";
-                return "OK";
-            });
+            Ui.Reset(f => EnterPassword(f, "secret"));
             Constants.SettingsDir = _settingsDir;
             _form = new LightningAppForm();
             _form.Show();
@@ -145,18 +129,7 @@ public class RackTests : IDisposable
         using (var locator = new Locator("A740", "LOC=42"))
         {
             Start(manufacturing: true);
-            Ui.Reset(f =>
-            {
-                ((ChangeSerialNumDialog)f).SerialNum = "RACK77";
-                return "OK";
-            });
-            Click("_setSerialnumberToolStripMenuItem");
-            Ui.Answer = f => "No";
-            Ui.Until(() => Ui.Status(_form) == "Connected" && Ui.Text(_form, "_serNumDisplayLabel") == "RACK77");
-
-            Click("_resetToDefaultSettingsToolStripMenuItem");
-            Ui.Until(() => locator.State["LOC"] == "1");
-            Ui.Until(() => Ui.Status(_form) == "Connected");
+            SetSerialNumberAndReset(locator, "RACK77");
         }
     }
 
@@ -235,12 +208,7 @@ public class RackTests : IDisposable
         using (new Locator("A740"))
         {
             Start();
-            Item<Button>("_disconnectButton").Visible = true;
-            Item<Button>("_disconnectButton").PerformClick();
-            Ui.Until(() => Ui.Status(_form) == "Disconnected");
-            Assert.Equal("Auto Connect", Ui.Text(_form, "_disconnectButton"));
-            Item<Button>("_disconnectButton").PerformClick();
-            Ui.Until(() => Ui.Status(_form) == "Connected");
+            DisconnectAndConnectAgain();
         }
     }
 

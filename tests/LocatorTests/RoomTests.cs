@@ -7,29 +7,19 @@ using Xunit;
 using room::solrilin.locators.common.ui;
 using room::solrilin.locators.neon.ui;
 
-public class RoomTests : IDisposable
+public class RoomTests : FormTests
 {
-    readonly string _settingsDir = Path.Combine(Path.GetTempPath(), "room-" + Guid.NewGuid().ToString("N"));
-    NeonAppForm _form;
 
     NeonAppForm Start(bool manufacturing = false, string answerPrompt = "No", string status = "Connected")
     {
         return Ui.Launch(() =>
         {
             Constants.SettingsDir = _settingsDir;
-            return _form = new NeonAppForm();
+            return (NeonAppForm)(_form = new NeonAppForm());
         }, "Room Locator Utility", manufacturing, answerPrompt, status);
     }
 
-    T Item<T>(string name) { return Priv.Get<T>(_form, name); }
-    void Click(string menuItem) { Item<ToolStripMenuItem>(menuItem).PerformClick(); }
     room::solrilin.locators.common.hardware.DeviceSettings Settings { get { return Item<room::solrilin.locators.common.hardware.DeviceSettings>("_devSettings"); } }
-
-    public void Dispose()
-    {
-        if (_form != null && !_form.IsDisposed)
-            Ui.Close(_form);
-    }
 
     [Fact]
     public void ConnectsAndReadsSettingsIncludingLedAndRole()
@@ -178,17 +168,8 @@ public class RoomTests : IDisposable
             Click("_changePasswordToolStripMenuItem");
             Ui.Until(() => locator.State["PWD"] == "newpw1");
 
-            Ui.Reset(f =>
-            {
-                Priv.Get<TextBox>(f, "_passwordTextBox").Text = "newpw1";
-                return "OK";
-            });
-            var disconnect = Item<Button>("_disconnectButton");
-            disconnect.Visible = true;
-            disconnect.PerformClick();
-            Ui.Until(() => Ui.Status(_form) == "Disconnected");
-            disconnect.PerformClick();
-            Ui.Until(() => Ui.Status(_form) == "Connected");
+            Ui.Reset(f => EnterPassword(f, "newpw1"));
+            DisconnectAndConnectAgain();
             Assert.Contains(Ui.Seen, s => s.StartsWith("Login"));
         }
     }
@@ -199,16 +180,7 @@ public class RoomTests : IDisposable
         using (var locator = new Locator("A750", "LOC=42"))
         {
             Start(manufacturing: true);
-            Ui.Reset(f =>
-            {
-                ((ChangeSerialNumDialog)f).SerialNum = "ROOM77";
-                return "OK";
-            });
-            Click("_setSerialnumberToolStripMenuItem");
-            Ui.Answer = f => "No";
-            Ui.Until(() => Ui.Status(_form) == "Connected" && Ui.Text(_form, "_serNumDisplayLabel") == "ROOM77");
-            Click("_resetToDefaultSettingsToolStripMenuItem");
-            Ui.Until(() => locator.State["LOC"] == "1");
+            SetSerialNumberAndReset(locator, "ROOM77");
         }
     }
 
