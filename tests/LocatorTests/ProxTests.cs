@@ -226,7 +226,10 @@ public class ProxTests : FormTests
         }
         finally
         {
+            // Unplugged: Windows would have the boot loader rescan (WM_DEVICECHANGE), which Mono never
+            // sends; without this the next form here would be offered the upgrade again.
             File.Delete(device);
+            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
         }
     }
 }

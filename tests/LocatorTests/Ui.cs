@@ -53,23 +53,41 @@ static class Ui
     {
         foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
         {
-            if (!form.Modal || !form.Visible || _handled.Contains(form))
+            if (!form.Modal || !form.Visible)
                 continue;
             if (!_seen.ContainsKey(form))
             {
                 _seen[form] = DateTime.Now;
                 Seen.Add(form.Text + ": " + Message(form));
             }
-            string button = Answer == null ? null : Answer(form);
-            if (button != null)
+            if (DateTime.Now - _seen[form] > TimeSpan.FromSeconds(30))
             {
-                // Pressed from the message loop, not from inside this tick, so a dialog that the
-                // press opens is answered too (Mono does not nest a timer's ticks).
-                _handled.Add(form);
-                form.BeginInvoke((MethodInvoker)delegate { Click(form, button); });
+                // Unanswered, or answered with a button it does not have: it would stop the whole run.
+                Seen.Add(form.Text + ": closed after 30 s");
+                _seen[form] = DateTime.Now;
+                form.Close();
+                continue;
             }
-            else if (DateTime.Now - _seen[form] > TimeSpan.FromSeconds(30))
-                form.Close(); // a dialog nobody answers would stop the whole run
+            if (_handled.Contains(form))
+                continue;
+            try
+            {
+                string button = Answer == null ? null : Answer(form);
+                if (button != null)
+                {
+                    // Pressed from the message loop, not from inside this tick, so a dialog that the
+                    // press opens is answered too (Mono does not nest a timer's ticks).
+                    _handled.Add(form);
+                    form.BeginInvoke((MethodInvoker)delegate { Click(form, button); });
+                }
+            }
+            catch (Exception e)
+            {
+                // An exception that leaves a tick leaves Mono's timer marked busy for good: no dialog
+                // would be answered again, and each modal loop would spin.
+                _handled.Add(form);
+                Seen.Add(form.Text + ": " + e.Message);
+            }
         }
     }
 
