@@ -42,3 +42,31 @@ public class BootLoaderTests : SystemMessageSource
         Assert.False(File.Exists(Path.Combine(run, "bsl430.device")));
     }
 }
+
+/// <summary>The image that BSL430.installFirmware sends is read and patched through BSL430Firmware.</summary>
+public class BootLoaderImageTests
+{
+    static object Image(string text)
+    {
+        Type type = typeof(BSL430).Assembly.GetType("solrilin.locators.common.hardware.BSL430Firmware");
+        return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { text }, null);
+    }
+
+    [Fact]
+    public void ReadsAndPatchesImagesWithoutTrailingSpaces()
+    {
+        // Segments that touch: a write crossing from one into the next continues with its own bytes.
+        object image = Image("@FFFC\n01 02\n@FFFE\n00 5C\nq");
+        Priv.Call(image, "writeMemorySegment", 0xFFFDu, new byte[] { 0xAA, 0xBB, 0xCC });
+        Assert.Equal("@fffc\r\n01 AA \r\n@fffe\r\nBB CC \r\nq", image.ToString());
+        Priv.Call(image, "revertResetVector");
+        Assert.Equal("@fffe\r\n00 5C \r\nq", Priv.Call(image, "getResetVectorSegmentHex"));
+
+        // A read or write that runs into a gap between segments is refused.
+        image = Image("@5C00\n3B 3E\n@FFFE\n00 5C\nq");
+        var e = Assert.Throws<TargetInvocationException>(() => Priv.Call(image, "readMemorySegment", 0x5C01u, 2u));
+        Assert.IsType<IndexOutOfRangeException>(e.InnerException);
+        e = Assert.Throws<TargetInvocationException>(() => Priv.Call(image, "writeMemorySegment", 0x5C02u, new byte[] { 1 }));
+        Assert.IsType<IndexOutOfRangeException>(e.InnerException);
+    }
+}

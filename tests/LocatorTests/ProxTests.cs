@@ -209,6 +209,37 @@ public class ProxTests : FormTests
         }
     }
 
+    /// <summary>Without WM_DEVICECHANGE (Mono never sends it) the wait for the boot loader fails after 30 s.</summary>
+    [Fact]
+    public void ReconnectsAndOffersTheUpgradeAgainAfterTheWaitFails()
+    {
+        using (new Locator("A760"))
+        {
+            Start();
+            Priv.Set(_form, "_repeatUpgrade", true);
+            Ui.Reset(f => f.Text == "Firmware Upgrade" ? "Start" : f.Text == "Proximity Locator Utility" ? "No" : "OK");
+            Click("_upgradeDeviceFirmwareToolStripMenuItem");
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Firmware upgrade error"));
+            // Reconnected: the read prompt comes again.
+            Ui.Until(() => Ui.Seen.Any(s => s.StartsWith("Proximity Locator Utility")));
+
+            string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
+            File.WriteAllText(device, "A760");
+            var bsl = prox::solrilin.locators.common.hardware.BSL430.getSingleton(null);
+            try
+            {
+                Ui.Reset(f => "No");
+                bsl.checkDeviceReadyState();
+                Assert.Equal(new[] { "Firmware Upgrade Required" }, Ui.Seen.Select(s => s.Split(':')[0]));
+            }
+            finally
+            {
+                File.Delete(device);
+                bsl.checkDeviceReadyState();
+            }
+        }
+    }
+
     [Fact]
     public void LeavesABootLoaderDeviceAloneWhenTheUpgradeIsDeclined()
     {

@@ -39,6 +39,12 @@ public class RackTests : FormTests
         Assert.Equal(3, read.getInt("PAT"));
         Assert.Equal(7, ((int[])read.getObject("SEG"))[1]);
         Assert.Equal(file, read.getFilename());
+
+        // A file that needs version 1.10 or later is refused by 1.2.
+        File.WriteAllText(file, File.ReadAllText(file).Replace("minversion=\"1.2\"", "minversion=\"1.10\""));
+        Ui.Reset(f => "OK");
+        Assert.False(read.ReadConfig(file));
+        Assert.Equal(new[] { "Configuration File Error: Incompatible file version" }, Ui.Seen);
     }
 
     [Fact]
@@ -105,6 +111,9 @@ public class RackTests : FormTests
             Click("_applySettingsToolStripMenuItem");
             Ui.Until(() => Ui.Seen.Any(s => s.Contains("At least one bank")));
             Assert.Equal("0001", locator.State["PAT"]);
+
+            Item<ComboBox>("_tagTypeComboBox").SelectedIndex = 0;
+            Assert.Equal("125", code.Text);
         }
     }
 
@@ -209,6 +218,24 @@ public class RackTests : FormTests
         {
             Start();
             DisconnectAndConnectAgain();
+        }
+    }
+
+    [Fact]
+    public void KeepsChangesWhoseSaveAsIsCancelled()
+    {
+        using (new Locator("A740"))
+        {
+            Start();
+            var disconnect = Item<Button>("_disconnectButton");
+            disconnect.Visible = true;
+            disconnect.PerformClick();
+            Ui.Until(() => Ui.Status(_form) == "Disconnected");
+            Item<TextBox>("_locationCodeTextBox").Text = "0077";
+            Ui.Reset(f => f.Text == "Configuration modified" ? "Yes" : "Cancel");
+            Click("_newToolStripMenuItem");
+            Assert.Contains(Ui.Seen, s => s.StartsWith("Save Device Configuration File"));
+            Assert.Equal(77, Item<rack::solrilin.locators.common.hardware.DeviceSettings>("_devSettings").getInt("LOC"));
         }
     }
 

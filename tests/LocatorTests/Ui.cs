@@ -60,10 +60,10 @@ static class Ui
                 _seen[form] = DateTime.Now;
                 Seen.Add(form.Text + ": " + Message(form));
             }
-            if (DateTime.Now - _seen[form] > TimeSpan.FromSeconds(30))
+            if (DateTime.Now - _seen[form] > TimeSpan.FromSeconds(40))
             {
                 // Unanswered, or answered with a button it does not have: it would stop the whole run.
-                Seen.Add(form.Text + ": closed after 30 s");
+                Seen.Add(form.Text + ": closed after 40 s");
                 _seen[form] = DateTime.Now;
                 form.Close();
                 continue;

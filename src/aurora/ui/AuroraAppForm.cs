@@ -173,6 +173,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
         {
             MessageBox.Show("An error occurred preparing the device for new firmware.",
                     "Firmware upgrade error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            _processor.UserClosed = false;
             dialog.DialogResult = DialogResult.Abort;
         }
         else
@@ -229,6 +230,8 @@ public class AuroraAppForm : Form, SystemMessageSource {
         if (strm == null)
         {
             MessageBox.Show("Unknown or unsupported model.\n", "Installation difficulty", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            _processor.UserClosed = false;
+            _installingFirmware = false;
             return;
         }
         // strm2 is read without its own null check; both streams are chosen in the same branch, so
@@ -466,10 +469,12 @@ public class AuroraAppForm : Form, SystemMessageSource {
 					{
 						if (String.Compare(fields[0], "version", true) == 0)
 						{
+							sr.Close();
 							return fields[1];
 						}
 					}
 				}
+				sr.Close();
 			
 			}
 		}
@@ -697,7 +702,8 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	{
 		// Returns -1 to cancel or 0 to continue, in two stages. The save question is asked when
 		// the settings are dirty and either came from a file or cannot be applied because no
-		// device is Started. Yes saves, going through Save As when there is no filename. The apply
+		// device is Started. Yes saves, going through Save As when there is no filename, and a
+		// cancelled Save As returns -1. The apply
 		// question is asked when the settings differ from a Started device. Yes starts an
 		// asynchronous apply and still returns -1, so the caller stops and the user repeats the
 		// action after it completes. Example: dirty unsaved settings with a device connected give
@@ -725,6 +731,8 @@ public class AuroraAppForm : Form, SystemMessageSource {
 				else if (dialogResult == DialogResult.Yes)
 				{
 					_saveToolStripMenuItem_Click(_saveToolStripMenuItem, new EventArgs());
+					// Still dirty when the Save As dialog was cancelled.
+					if (_devSettings.getDirty()) return -1;
 				}
 			}
 		}
@@ -1369,6 +1377,8 @@ public class AuroraAppForm : Form, SystemMessageSource {
 				result = installDialog.ShowDialog(this);
 			}
 		}
+		// Cleared once the chain ends, however far it got.
+		_installingFirmware = false;
 	}
 
 	private void _aboutAppToolStripMenuItem_Click(object sender, EventArgs e)

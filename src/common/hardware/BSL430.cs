@@ -469,11 +469,15 @@ namespace solrilin.locators.common.hardware
                 // must answer again. A null result also fails here.
                 if (!hidIdentifier.Equals(identifier))
                 {
-                    DeviceStatus = DEVICE_CONNECTED;
+                    DeviceStatus = DEVICE_NOT_CONNECTED;
                     throw new IOException("Device not found after firmware installation");
                 }
 
                 rc = BSL_RX_Password(defaultPass);
+                if (rc != BSL_SUCCESS)
+                {
+                    throw new IOException("Default authentication failed after reset");
+                }
 
                 // keep USB control pipe alive for even longer so that windows doesn't consider the
                 // device disconnected before we are done with pass 3
@@ -634,11 +638,16 @@ namespace solrilin.locators.common.hardware
                         int idx = deviceKey.IndexOf(pidvid, StringComparison.OrdinalIgnoreCase);
                         if (idx >= 0)
                             break;
+                        deviceKey = null;
                     }
                 }
             }
             catch
             {
+            }
+            finally
+            {
+                if (enumKey != null) enumKey.Close();
             }
 
             if (deviceKey != null)
@@ -677,6 +686,10 @@ namespace solrilin.locators.common.hardware
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    if (enumKey != null) enumKey.Close();
                 }
             }
 

@@ -2,7 +2,7 @@ using System.Text;
 
 namespace solrilin.locators.common.hardware {
 	/// <summary>
-	/// The constructor throws IndexOutOfRangeException if the image has no segment at or below
+	/// The constructor throws IndexOutOfRangeException if no segment of the image holds
 	/// 0xFFFE. It snapshots the two bytes there so revertResetVector can put them back after
 	/// clearResetVector.
 	/// </summary>

@@ -48,7 +48,7 @@ namespace solrilin.locators.common.hardware {
 		/// Reads count bytes from memoryAddress on, recursing into the next segment when the run
 		/// passes the end of one. Example: with segments at 0x100 (4 bytes) and 0x104, reading 4
 		/// bytes from 0x102 takes 2 from the first and then recurses at 0x104 for 2. Throws
-		/// IndexOutOfRangeException when no segment starts at or below the address.
+		/// IndexOutOfRangeException when no segment holds the address, also where a run reaches a gap.
 		/// </summary>
 		public byte[] readMemorySegment(uint memoryAddress, uint count) {
 
@@ -59,7 +59,7 @@ namespace solrilin.locators.common.hardware {
 				}
 			}
 
-			if (segment == null || (memoryAddress - segment.MemoryAddress) > segment.Data.Length) {
+			if (segment == null || (memoryAddress - segment.MemoryAddress) >= segment.Data.Length) {
 				throw new IndexOutOfRangeException();
 			}
 
@@ -103,7 +103,7 @@ namespace solrilin.locators.common.hardware {
 				}
 			}
 
-			if (segment == null || (memoryAddress - segment.MemoryAddress) > segment.Data.Length) {
+			if (segment == null || (memoryAddress - segment.MemoryAddress) >= segment.Data.Length) {
 				throw new IndexOutOfRangeException();
 			}
 
@@ -126,7 +126,7 @@ namespace solrilin.locators.common.hardware {
 
 				// Create the new byte array
 				byte[] newData2 = new byte[count2];
-				Array.Copy(newData, 0, newData2, 0, count2);
+				Array.Copy(newData, count1, newData2, 0, count2);
 
 				// Write the rest of the data
 				writeMemorySegment(addr, newData2);
@@ -173,7 +173,7 @@ namespace solrilin.locators.common.hardware {
 						count = 0;
 						break;
 					} else {
-						using (StringReader l = new StringReader(line)) {
+						using (StringReader l = new StringReader(line + " ")) {
 							int ch;
 							while ((ch = l.Read()) != -1) {
 								if ( char.IsWhiteSpace((char)ch) ) {

@@ -181,7 +181,7 @@ namespace solrilin.locators.common.hardware
       try
         {
         byte[] scratch_pad = new byte[2000];
-        int chunk_size = scratch_pad.Length;
+        int chunk_size = Math.Min(length, scratch_pad.Length);
         int actual_length = length;
         int bytes_read = 0;
         long start_ticks, current_ticks;
@@ -235,6 +235,7 @@ namespace solrilin.locators.common.hardware
       char[] terminator = new char[] { '\r', '\n' };
       long waitticks = timeout_ms * ((long)TimeSpan.TicksPerMillisecond);
       data = String.Empty;
+      String assembled = String.Empty;
 
       try
         {
@@ -245,7 +246,6 @@ namespace solrilin.locators.common.hardware
         else
           {
           int term_index;
-          String assembled = String.Empty;
 
           // recover any left-over bytes
           if (_leftOver.Length > 0)
@@ -310,7 +310,8 @@ namespace solrilin.locators.common.hardware
         }
       catch (TimeoutException)
         {
-        // this is actually ok - you just wait the other counts
+        // this is actually ok - you just wait the other counts; a partial line is kept for the next read
+        _leftOver.Append(assembled);
         err = 0;
         }
       catch

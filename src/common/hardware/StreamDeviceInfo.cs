@@ -382,6 +382,10 @@ namespace solrilin.locators.common.hardware
             catch
             {
             }
+            finally
+            {
+                if (regKey != null) regKey.Close();
+            }
 
             // Any registry error above ends the search. Whatever was added before the error is
             // returned, possibly nothing.
@@ -401,7 +405,7 @@ namespace solrilin.locators.common.hardware
             {
                 if (null != (regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName)))
                 {
-                    sdi.Name = (string)regKey.GetValue("FriendlyName");
+                    sdi.Name = (string)regKey.GetValue("FriendlyName", String.Empty);
                     sdi.IfcType = InterfaceType.Serial;
 
                     if (pid == Constants.ViperUsbPid)
@@ -462,14 +466,19 @@ namespace solrilin.locators.common.hardware
                         sdi.DevType = DeviceType.TagController; 
                     }
                     // If the "Device Parameters" subkey is missing, Address stays empty.
+                    regKey.Close();
                     if (null != (regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(keyName + "\\Device Parameters")))
                     {
-                        sdi.Address = (string)regKey.GetValue("PortName");
+                        sdi.Address = (string)regKey.GetValue("PortName", String.Empty);
                     }
                 }
             }
             catch
             {
+            }
+            finally
+            {
+                if (regKey != null) regKey.Close();
             }
 
             return sdi;

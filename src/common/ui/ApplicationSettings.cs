@@ -143,7 +143,7 @@ namespace solrilin.locators.common.ui
                         if (reader.IsEmptyElement) { reader.Skip(); }
                         // The value was saved as an int and is cast back to the enum without a
                         // range check.
-                        _autoReadDevSettings = (ReadDeviceSettings) reader.ReadElementContentAsInt();
+                        else _autoReadDevSettings = (ReadDeviceSettings) reader.ReadElementContentAsInt();
                     }
                     else
                     {

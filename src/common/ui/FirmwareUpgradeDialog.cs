@@ -122,7 +122,7 @@ namespace solrilin.locators.common.ui {
 		}
 
 		private void _cancelButton_Click(object sender, EventArgs e) {
-			if (_timer.Enabled) {
+			if (_timer.Enabled && (_neonProc != null)) {
 				if (_neonProc.State == DeviceState.Started) {
 					if (_erased) {
 						if (MessageBox.Show("The firmware upgrade has not completed sucessfully.\rAre you sure you want to cancel?", "Confirm cancel", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No) {
@@ -298,10 +298,12 @@ namespace solrilin.locators.common.ui {
 		private void _timer_Tick(object sender, EventArgs e) {
 			if ((_neonProc == null) || (_neonProc.Info == null)) {
 				// The timer continues to tick for a while after the connection is lost, so don't
-				// attempt to do any progress.  When a new connection is established, the state
-				// will be set to Start automatically so we can resume (which may not be what the
-				// user expects!?
-				_state = UpgradeStates.Start;
+				// attempt to do any progress.  When a new connection is established during an
+				// upgrade, the state will be set to Start automatically so we can resume; idle
+				// before Start or after Done it stays put.
+				if ((_state != UpgradeStates.Reset) && (_state != UpgradeStates.Done)) {
+					_state = UpgradeStates.Start;
+				}
 			}
 			else {
 				_neonProc.StateProcess(_timer.Interval);
@@ -333,6 +335,8 @@ namespace solrilin.locators.common.ui {
 							_state = UpgradeStates.EraseFlash;
 							if (_neonProc.EraseApplication(_eraseAppHandler) != 0) {
 								_progressLabel.Text = "Device communication error";
+								_cancelButton.Enabled = true;
+								_state = UpgradeStates.Reset;
 							}
 						}
 						break;

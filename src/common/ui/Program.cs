@@ -38,14 +38,14 @@ namespace solrilin.locators.common.ui
                 try
                 {
                     // The other instance's main window is activated and this process exits. If no
-                    // other process is found, or anything throws, execution falls through to the
-                    // message box.
+                    // other process with a main window is found, or anything throws, execution
+                    // falls through to the message box.
                     String processName = Process.GetCurrentProcess().ProcessName;
                     Process[] processes = Process.GetProcessesByName(processName);
                     foreach (Process process in processes)
                     {
                         int pid = Process.GetCurrentProcess().Id;
-                        if (process.Id != pid)
+                        if (process.Id != pid && process.MainWindowHandle != IntPtr.Zero)
                         {
                             AppControl.ActivateWindowByHandle(UInt32.Parse(process.MainWindowHandle.ToString()));
                             Environment.Exit(0);
@@ -98,8 +98,10 @@ namespace solrilin.locators.common.ui
             else
             {
                 // Every other exception is shown to the user, and then the application is
-                // restarted.
+                // restarted. The mutex is closed first, so the new instance does not take this one
+                // for a duplicate.
                 MessageBox.Show(description, "Unhandled Exception");
+                _appMutex.Close();
                 Application.Restart();
             }
         }

@@ -40,6 +40,7 @@ namespace solrilin.locators.common.ui
             {
                 components.Dispose();
             }
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
@@ -149,7 +150,12 @@ namespace solrilin.locators.common.ui
         private void progressDialogWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             // Runs on the UI thread after the task or a cancel. The form is disposed here, so it
-            // cannot be shown again.
+            // cannot be shown again. A task that threw is reported and ends as Abort.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                DialogResult = System.Windows.Forms.DialogResult.Abort;
+            }
             Hide();
             Dispose();
         }

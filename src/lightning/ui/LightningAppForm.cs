@@ -201,9 +201,11 @@ namespace solrilin.locators.lightning.ui
                     string[] vData = line.Split('=');
                     if (vData.Length == 2 && string.Compare(vData[0], "version", true) == 0)
                     {
+                        versionInfoReader.Close();
                         return vData[1];
                     }
                 }
+                versionInfoReader.Close();
             }
             return "0.00";
         }
@@ -477,7 +479,7 @@ namespace solrilin.locators.lightning.ui
                 {
                     _devSettings.setValue("LOC", 1);
                 }
-                _locationCodeTextBox.Text = locVal.ToString().PadLeft(4, '0');
+                _locationCodeTextBox.Text = _devSettings.getInt("LOC").ToString().PadLeft(4, '0');
                 _locationCodeTextBox.MaxLength = 4;
             }
             else
@@ -499,7 +501,7 @@ namespace solrilin.locators.lightning.ui
                 {
                     _devSettings.setValue("LOC", 1);
                 }
-                _locationCodeTextBox.Text = locVal.ToString().PadLeft(3, '0');
+                _locationCodeTextBox.Text = _devSettings.getInt("LOC").ToString().PadLeft(3, '0');
                 _locationCodeTextBox.MaxLength = 3;
             }
 
@@ -679,6 +681,8 @@ namespace solrilin.locators.lightning.ui
                     if (dRes == DialogResult.Yes)
                     {
                         _saveToolStripMenuItem_Click(_saveToolStripMenuItem, new EventArgs());
+                        // Still dirty when the Save As dialog was cancelled.
+                        if (_devSettings.getDirty()) return -1;
                     }
                 }
             }
@@ -966,7 +970,7 @@ namespace solrilin.locators.lightning.ui
 
             if (!_updatingControls)
             {
-                _devSettings.setValue("IRP", IrTagSupport.Series2);
+                _devSettings.setValue("IRP", _tagTypeComboBox.SelectedIndex + 1);
                 _updateControls();
             }
         }
@@ -1265,6 +1269,8 @@ namespace solrilin.locators.lightning.ui
             dlg.UpgradeVersion = this._fwVersion;
             dlg.RepeatUpgradeAllowed = _repeatUpgrade;
             dlg.ShowDialog();
+            dlg.Dispose();
+            if (fwStream != null) fwStream.Close();
             // After the upgrade dialog, a null Info is restored from the application settings
             // before the timer restarts.
             if (_neonProc.Info == null)

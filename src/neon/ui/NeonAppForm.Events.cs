@@ -459,8 +459,8 @@ namespace solrilin.locators.neon.ui
             // The USB marker is a fixed rectangle at the bottom center, a tenth of the width wide.
             // Clicks there are not a region.
             Rectangle miniBounds = new Rectangle(
-                ( bounds.Width ) / 2 - bounds.Width / 20,
-                bounds.Height - bounds.Height / 20 - bounds.Height / 50,
+                bounds.Left + ( bounds.Width ) / 2 - bounds.Width / 20,
+                bounds.Top + bounds.Height - bounds.Height / 20 - bounds.Height / 50,
                 ( int )Math.Ceiling( bounds.Width / ( decimal )10 ),
                 ( int )Math.Ceiling( bounds.Height / ( decimal )20 ) );
             e.Graphics.FillRectangle( offIntensityBrush, miniBounds );
@@ -1074,6 +1074,11 @@ namespace solrilin.locators.neon.ui
             // invoke the dialog, bail out when it completes (blocking call)
 
             dialog.ShowDialog();
+            dialog.Dispose();
+            if( firmwareHex != null )
+            {
+                firmwareHex.Close();
+            }
 
             // exhibit caution, configure the info for the neonproc to match the
             // app settings info

@@ -339,9 +339,11 @@ namespace solrilin.locators.neon.ui
                     if( tokens.Length == 2 &&
                         0 == String.Compare( tokens[0], "version", true ) )
                     {
+                        r.Close();
                         return tokens[1];
                     }
                 }
+                r.Close();
             }
 
             // Returned when the resource is missing or has no version line.
@@ -521,7 +523,7 @@ namespace solrilin.locators.neon.ui
                 {
                     _devSettings.setValue( "LOC", 1 );
                 }
-                _locationCodeTextBox.Text = loc.ToString().PadLeft( 4, '0' );
+                _locationCodeTextBox.Text = _devSettings.getInt( "LOC" ).ToString().PadLeft( 4, '0' );
                 _locationCodeTextBox.MaxLength = 4;
             }
 
@@ -567,7 +569,7 @@ namespace solrilin.locators.neon.ui
 
                 // IR3c has 3 digits displayed
 
-                _locationCodeTextBox.Text = loc.ToString().PadLeft( 3, '0' );
+                _locationCodeTextBox.Text = _devSettings.getInt( "LOC" ).ToString().PadLeft( 3, '0' );
                 _locationCodeTextBox.MaxLength = 3;
             }
 
@@ -804,6 +806,13 @@ namespace solrilin.locators.neon.ui
                     {
                         // With no file name, Save goes through the Save As dialog.
                         _saveToolStripMenuItem_Click( _saveToolStripMenuItem, new EventArgs() );
+
+                        // still dirty when the Save As dialog was cancelled
+
+                        if( _devSettings.getDirty() )
+                        {
+                            return -1;
+                        }
                     }
                 }
             }

@@ -294,8 +294,7 @@ namespace solrilin.locators.common.hardware.impl
             writer.WriteStartElement(root);
             writer.WriteAttributeString("product", Application.ProductName);
             writer.WriteAttributeString("version", Application.ProductVersion);
-            // ReadConfig rejects a file whose minversion string sorts after the running product
-            // version.
+            // ReadConfig rejects a file whose minversion is above the running product version.
             writer.WriteAttributeString("minversion", @"1.2");
 
             //this is unnecessary, but good idea for clarity
@@ -363,6 +362,7 @@ namespace solrilin.locators.common.hardware.impl
                 MessageBox.Show(argumentError.Message, @"Configuration File Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 _filename = null;
+                return false;
             }
             catch
             {
@@ -370,6 +370,7 @@ namespace solrilin.locators.common.hardware.impl
                     @"Configuration File Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 _filename = null;
+                return false;
             }
             finally
             {
@@ -429,8 +430,8 @@ namespace solrilin.locators.common.hardware.impl
             //check that we're not reading a config file that's too old to deal with
             string compatVersion = reader.GetAttribute(@"minversion");
 
-            // The versions are compared as strings. No attribute means no check.
-            if (compatVersion != null && string.Compare(compatVersion, Application.ProductVersion) > 0)
+            // The versions are compared as version numbers. No attribute means no check.
+            if (compatVersion != null && new Version(compatVersion) > new Version(Application.ProductVersion))
             {
                 throw new ArgumentException(@"Incompatible file version");
             }
