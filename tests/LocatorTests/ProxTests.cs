@@ -240,6 +240,32 @@ public class ProxTests : FormTests
         }
     }
 
+    /// <summary>No boot loader is registered under HidUsb in this process, so its model reads as unknown.</summary>
+    [Fact]
+    public void OffersTheUpgradeAgainAfterAnUnknownModelIsRefused()
+    {
+        string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
+        File.WriteAllText(device, "A760");
+        try
+        {
+            Ui.Reset(f => f.Text == "Firmware Upgrade Required" ? "Yes" : "OK");
+            Constants.SettingsDir = _settingsDir;
+            _form = new AuroraAppForm();
+            _form.Show();
+            Ui.Until(() => Ui.Seen.Any(s => s.StartsWith("Installation difficulty: Unknown or unsupported model"))
+                && !Application.OpenForms.Cast<Form>().Any(f => f.Text == "Firmware Upgrade"));
+
+            Ui.Reset(f => "No");
+            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
+            Assert.Equal(new[] { "Firmware Upgrade Required" }, Ui.Seen.Select(s => s.Split(':')[0]));
+        }
+        finally
+        {
+            File.Delete(device);
+            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
+        }
+    }
+
     [Fact]
     public void LeavesABootLoaderDeviceAloneWhenTheUpgradeIsDeclined()
     {
