@@ -209,6 +209,34 @@ public class ProxTests : FormTests
         }
     }
 
+    /// <summary>
+    /// Runs body with a boot loader attached (its device file is the argument), then unplugs it. Windows would have the
+    /// boot loader rescan then (WM_DEVICECHANGE), which Mono never sends; without the rescan here the next form would
+    /// be offered the upgrade again.
+    /// </summary>
+    static void WithBootLoader(Action<string> body)
+    {
+        string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
+        File.WriteAllText(device, "A760");
+        try
+        {
+            body(device);
+        }
+        finally
+        {
+            File.Delete(device);
+            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
+        }
+    }
+
+    /// <summary>The boot loader reports ready again, and the form offers the upgrade.</summary>
+    static void AssertOffersTheUpgradeAgain()
+    {
+        Ui.Reset(f => "No");
+        prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
+        Assert.Equal(new[] { "Firmware Upgrade Required" }, Ui.Seen.Select(s => s.Split(':')[0]));
+    }
+
     /// <summary>Without WM_DEVICECHANGE (Mono never sends it) the wait for the boot loader fails after 30 s.</summary>
     [Fact]
     public void ReconnectsAndOffersTheUpgradeAgainAfterTheWaitFails()
@@ -223,20 +251,7 @@ public class ProxTests : FormTests
             // Reconnected: the read prompt comes again.
             Ui.Until(() => Ui.Seen.Any(s => s.StartsWith("Proximity Locator Utility")));
 
-            string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
-            File.WriteAllText(device, "A760");
-            var bsl = prox::solrilin.locators.common.hardware.BSL430.getSingleton(null);
-            try
-            {
-                Ui.Reset(f => "No");
-                bsl.checkDeviceReadyState();
-                Assert.Equal(new[] { "Firmware Upgrade Required" }, Ui.Seen.Select(s => s.Split(':')[0]));
-            }
-            finally
-            {
-                File.Delete(device);
-                bsl.checkDeviceReadyState();
-            }
+            WithBootLoader(device => AssertOffersTheUpgradeAgain());
         }
     }
 
@@ -244,9 +259,7 @@ public class ProxTests : FormTests
     [Fact]
     public void OffersTheUpgradeAgainAfterAnUnknownModelIsRefused()
     {
-        string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
-        File.WriteAllText(device, "A760");
-        try
+        WithBootLoader(device =>
         {
             Ui.Reset(f => f.Text == "Firmware Upgrade Required" ? "Yes" : "OK");
             Constants.SettingsDir = _settingsDir;
@@ -255,23 +268,14 @@ public class ProxTests : FormTests
             Ui.Until(() => Ui.Seen.Any(s => s.StartsWith("Installation difficulty: Unknown or unsupported model"))
                 && !Application.OpenForms.Cast<Form>().Any(f => f.Text == "Firmware Upgrade"));
 
-            Ui.Reset(f => "No");
-            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
-            Assert.Equal(new[] { "Firmware Upgrade Required" }, Ui.Seen.Select(s => s.Split(':')[0]));
-        }
-        finally
-        {
-            File.Delete(device);
-            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
-        }
+            AssertOffersTheUpgradeAgain();
+        });
     }
 
     [Fact]
     public void LeavesABootLoaderDeviceAloneWhenTheUpgradeIsDeclined()
     {
-        string device = Path.Combine(Environment.GetEnvironmentVariable("LOCATOR_RUN"), "bsl430.device");
-        File.WriteAllText(device, "A760");
-        try
+        WithBootLoader(device =>
         {
             Ui.Launch(() =>
             {
@@ -280,13 +284,6 @@ public class ProxTests : FormTests
             }, "Firmware Upgrade Required", false, "No", "Disconnected");
             Assert.Contains(Ui.Seen, s => s.StartsWith("Firmware Upgrade Required"));
             Assert.True(File.Exists(device));
-        }
-        finally
-        {
-            // Unplugged: Windows would have the boot loader rescan (WM_DEVICECHANGE), which Mono never
-            // sends; without this the next form here would be offered the upgrade again.
-            File.Delete(device);
-            prox::solrilin.locators.common.hardware.BSL430.getSingleton(null).checkDeviceReadyState();
-        }
+        });
     }
 }
