@@ -8,7 +8,7 @@ using System.Xml;
 namespace solrilin.locators.common.hardware.impl
 {
     /**
-     * Internal implementation of a {@link DeviceSettings}.
+     * Internal implementation of a DeviceSettings.
     */
     public abstract class DeviceSettingsImpl : DeviceSettings
     {
@@ -26,7 +26,7 @@ namespace solrilin.locators.common.hardware.impl
         /** A Map of setting names and their default values. */
         static private Dictionary<string, object> _settings = new Dictionary<string, object>();
 
-        /** @return The list of settings keys. */
+        /** The list of settings keys. */
         public static Dictionary<string, object> Settings
         {
             get { return _settings; }
@@ -108,26 +108,26 @@ namespace solrilin.locators.common.hardware.impl
             throw new ArgumentException("Unknown config value");
         }
 
-        /** Set an int value. Invokes {@link #setValue(name, String)} after converting to String using {@link Integer#toString()}.  */
+        /** Set an int value. Invokes setValue(name, string) after converting with Convert.ToString. */
         public virtual void setValue(string name, int value)
         {
             setValue(name, Convert.ToString(value));
         }
 
-        /** Set a long value. Invokes {@link #setValue(name, String)} after converting to String using {@link Long#toString()}. */
+        /** Set a long value. Invokes setValue(name, string) after converting with Convert.ToString. */
         public virtual void setValue(string name, long value)
         {
             setValue(name, Convert.ToString(value));
         }
 
-        /** Set a boolean value. Invokes {@link #setValue(name, String)} after converting to String using {@link Boolean#toString()}. */
+        /** Set a boolean value. Invokes setValue(name, string) after converting with Convert.ToString. */
         public virtual void setValue(string name, bool value)
         {
             // This is stored as "True" or "False", which bool.Parse reads back.
             setValue(name, Convert.ToString(value));
         }
 
-        /** Set a double value. Invokes {@link #setValue(name, String)} after converting to String using {@link Double#toString()}. */
+        /** Set a double value. Invokes setValue(name, string) after converting with Convert.ToString. */
         public virtual void setValue(string name, double value)
         {
             // This is formatted with the current culture, and getDouble parses with the current
