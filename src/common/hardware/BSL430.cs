@@ -199,7 +199,7 @@ namespace solrilin.locators.common.hardware
         private BSL430(SystemMessageSource systemMessageSource)
         {
             _enabled = true;
-            systemMessageSource.addSystemMessageDelegate(new SystemMessageDelegate(processSystemMessage));
+            systemMessageSource.addSystemMessageDelegate(processSystemMessage);
         }
 
         private int _deviceStatus = 0;
@@ -596,8 +596,7 @@ namespace solrilin.locators.common.hardware
                 ushort rxData = rxBuffer.data[2];
                 actualCRC |= (ushort)(rxData << 8);
             }
-            bool s = actualCRC == expectedCRC;
-            return s;
+            return actualCRC == expectedCRC;
         }
 
         /// <summary>

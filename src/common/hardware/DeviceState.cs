@@ -1,5 +1,3 @@
-using Microsoft.Win32;
-
 namespace solrilin.locators.common.hardware
 {
     public enum DeviceState

@@ -11,7 +11,7 @@ namespace solrilin.locators.common.hardware {
 	internal class Firmware {
 
 		#region Constants
-		public const uint BITS_16 = 0x10;
+		public const uint BYTES_PER_LINE = 0x10;
 		public const string NEWLINE = "\r\n";
 
 		/// <summary>
@@ -37,7 +37,6 @@ namespace solrilin.locators.common.hardware {
 		#region Properties
 		public IList<Segment> Segments {
 			get { return _segments.Values; }
-			private set { }
 		}
 		#endregion
 
@@ -64,7 +63,7 @@ namespace solrilin.locators.common.hardware {
 			}
 
 			// determine the offset into this segment's data
-			uint offset = (uint)(memoryAddress - segment.MemoryAddress);
+			uint offset = memoryAddress - segment.MemoryAddress;
 
 			// Determine the number of bytes to read
 			uint count1 = (uint)Math.Min(count, (segment.Data.Length - offset));
@@ -76,11 +75,11 @@ namespace solrilin.locators.common.hardware {
 			}
 
 			// Determine if there are more bytes to be read in subsequent segments
-			uint count2 = (uint)(count - count1);
+			uint count2 = count - count1;
 
 			if (count2 > 0) {
 				// Create our new starting address
-				uint addr = (uint)(memoryAddress + count1);
+				uint addr = memoryAddress + count1;
 
 				// Read the rest of the data
 				data = data.Concat<byte>(readMemorySegment(addr, count2)).ToArray();
@@ -108,7 +107,7 @@ namespace solrilin.locators.common.hardware {
 			}
 
 			// Determine the offset into this segment's data to begin writing
-			uint offset = (uint)(memoryAddress - segment.MemoryAddress);
+			uint offset = memoryAddress - segment.MemoryAddress;
 
 			// Determine the number of bytes to write
 			uint count1 = (uint)Math.Min(newData.Length, (segment.Data.Length - offset));
@@ -122,7 +121,7 @@ namespace solrilin.locators.common.hardware {
 			uint count2 = (uint)(newData.Length - count1);
 			if (count2 > 0) {
 				// Create our new starting address
-				uint addr = (uint)(memoryAddress + count1);
+				uint addr = memoryAddress + count1;
 
 				// Create the new byte array
 				byte[] newData2 = new byte[count2];
@@ -235,12 +234,12 @@ namespace solrilin.locators.common.hardware {
 		protected string getSegmentHex(Segment segment) {
 			StringBuilder sb = new StringBuilder();
 
-			// The address is lower-case hex, at least 4 digits. Data bytes are upper case, BITS_16
+			// The address is lower-case hex, at least 4 digits. Data bytes are upper case, BYTES_PER_LINE
 			// (16) per line.
 			sb.Append('@'.ToString() + string.Format("{0:x4}", segment.MemoryAddress));
 			sb.Append(NEWLINE);
 			for (int i = 0; i < segment.Data.Length; ) {
-				for (uint j = 0; (j < BITS_16) && (i < segment.Data.Length); ++i, ++j) {
+				for (uint j = 0; (j < BYTES_PER_LINE) && (i < segment.Data.Length); ++i, ++j) {
 					sb.Append(string.Format("{0:x2}", segment.Data[i]).ToUpper());
 					sb.Append(' ');
 				}
@@ -275,7 +274,6 @@ namespace solrilin.locators.common.hardware {
 			public ushort CRC() {
 				ushort result = 0xFFFF;
 
-				int i = 0;
 				foreach (byte b in _data) {
 					/* XOR-in the next input byte into the MSB of the current CRC, and
 					 * shift the CRC register left by one.  This is equivalent to dividing
@@ -289,7 +287,6 @@ namespace solrilin.locators.common.hardware {
 					result = (ushort)(result << 8 ^ (temp << 12));
 					result ^= (ushort)(temp << 5);
 					result ^= temp;
-					++i;
 				}
 				return result;
 			}

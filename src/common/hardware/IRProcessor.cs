@@ -1,5 +1,4 @@
 using System;
-using solrilin.locators.common.hardware;
 using solrilin.locators.common.hardware.impl;
 
 namespace solrilin.locators.common.hardware
@@ -19,11 +18,11 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool GetIrId(ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 // A read passes the reply prefix it expects, here "=LOC,". Writes pass null
                 // instead.
-                CommandElement cmdElement = new CommandElement("LOC", "=LOC,", CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("LOC", "=LOC,", CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }
@@ -38,9 +37,9 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool SetIrId(int id, ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement cmdElement = new CommandElement("LOC," + id.ToString(), null, CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("LOC," + id.ToString(), null, CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }
@@ -54,9 +53,9 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool GetBrightness(ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement cmdElement = new CommandElement("BRT", "=BRT,", CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("BRT", "=BRT,", CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }
@@ -71,9 +70,9 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool SetBrightness(int bright, ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement cmdElement = new CommandElement("BRT," + bright.ToString(), null, CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("BRT," + bright.ToString(), null, CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }
@@ -87,9 +86,9 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool GetProtocol(ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement cmdElement = new CommandElement("IRP", "=IRP,", CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("IRP", "=IRP,", CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }
@@ -104,17 +103,17 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool SetProtocol(IrTagSupport protocol, ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 // Any value other than Series1 is sent as protocol 2.
                 if (protocol == IrTagSupport.Series1)
                 {
-                    CommandElement cmdElement = new CommandElement("IRP,1", null, CommandTimeout, 3, handler);
+                    CommandElement cmdElement = new CommandElement("IRP,1", null, CommandTimeout, TypicalRetryCount, handler);
                     CmdQueue.Enqueue(cmdElement);
                 }
                 else
                 {
-                    CommandElement cmdElement = new CommandElement("IRP,2", null, CommandTimeout, 3, handler);
+                    CommandElement cmdElement = new CommandElement("IRP,2", null, CommandTimeout, TypicalRetryCount, handler);
                     CmdQueue.Enqueue(cmdElement);
                 }
                 return true;
@@ -129,9 +128,9 @@ namespace solrilin.locators.common.hardware
         /// <returns>True if command was posted to the device successfully.</returns>
         public bool GetPattern(ResponseHandler handler)
         {
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement cmdElement = new CommandElement("PAT", "=PAT,", CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("PAT", "=PAT,", CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }
@@ -155,9 +154,9 @@ namespace solrilin.locators.common.hardware
             pattern = pattern & 0x1FF;
             // The mask is applied before the checks. For example, 0x3FF becomes 0x1FF and is sent
             // as "PAT,01FF", four uppercase hex digits.
-            if (CmdQueue.Count < 20 && Device.IsOpen)
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement cmdElement = new CommandElement("PAT," + pattern.ToString("X4"), null, CommandTimeout, 3, handler);
+                CommandElement cmdElement = new CommandElement("PAT," + pattern.ToString("X4"), null, CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(cmdElement);
                 return true;
             }

@@ -18,10 +18,10 @@ namespace solrilin.locators.common.hardware
     /// many, so a stalled device cannot grow the queue without bound.
     /// </summary>
     protected const int MaxCmdCount = 20;
-    protected const int TypcicalRetryCount = 3;
+    protected const int TypicalRetryCount = 3;
 
     private IStreamDevice _device;
-    private Object _Dev;
+    private IStreamDevice _driver;
     private DeviceSettings _devSettings;
     private StateMachineStates _state;
     private StateMachineStates _newState;
@@ -80,17 +80,17 @@ namespace solrilin.locators.common.hardware
           _device.close();
 
         if (value != null && value.IfcType == InterfaceType.Serial)
-          _Dev = new SerialPortDev(value);
+          _driver = new SerialPortDev(value);
         else
           {
           _device = null;
-          _Dev = null;
+          _driver = null;
           }
 
         // set device generic interface pointer if we allocated a specific type of device driver
-        if (_Dev != null)
+        if (_driver != null)
           {
-          _device = _Dev as IStreamDevice;
+          _device = _driver;
           // A new port must run the login and version sequence again before the device is reported
           // as Started.
           _initializing = true;
@@ -220,9 +220,9 @@ namespace solrilin.locators.common.hardware
               _device.Info.Version = String.Empty;
               // Queue order matters: login must be accepted before SN and VER, and the VER reply
               // is what clears _initializing.
-              SendLogin(new ResponseHandler(_processLogin));
-              GetSerialNum(new ResponseHandler(_processSerialNum));
-              GetVersion(new ResponseHandler(_processVersion));
+              SendLogin(_processLogin);
+              GetSerialNum(_processSerialNum);
+              GetVersion(_processVersion);
               }
             continue;
 
@@ -284,7 +284,7 @@ namespace solrilin.locators.common.hardware
                 // text.
                 if (gotOK && _activeCmd.ExpResponse != null)
                   {
-                  // got a resonse - return it
+                  // got a response - return it
                   if (_activeCmd.Response.Count > 0)
                     {
                     foreach (string response in _activeCmd.Response)
@@ -318,7 +318,7 @@ namespace solrilin.locators.common.hardware
             #endregion
             else if (gotResponse && _activeCmd.ExpResponse != null && (data.StartsWith(_activeCmd.ExpResponse) || _activeCmd.StoreAll))
               {
-              // got a resonse - store it
+              // got a response - store it
               _gotResponse = true;
               _activeCmd.Response.Add(data);
               }
@@ -384,7 +384,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement(command, expResponse, timeoutMS, 3, handler, storeAllUntilExpResponse);
+      CommandElement cmd = new CommandElement(command, expResponse, timeoutMS, TypicalRetryCount, handler, storeAllUntilExpResponse);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -395,7 +395,7 @@ namespace solrilin.locators.common.hardware
         return -1;
 
       // An empty command sends only a carriage return; it expects a line starting with "E,".
-      CommandElement cmd = new CommandElement(String.Empty, "E,", Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement(String.Empty, "E,", CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -408,7 +408,7 @@ namespace solrilin.locators.common.hardware
 
       // An empty stored password falls back to the built-in login name.
       String command = _device.Info.Password.Length == 0 ? "LOGIN,SOLRILIN" : "LOGIN," + _device.Info.Password;
-      CommandElement cmd = new CommandElement(command, null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement(command, null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -419,7 +419,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("PWD," + newPassword, null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("PWD," + newPassword, null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -429,7 +429,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("VER", "=VER,", Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("VER", "=VER,", CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -439,7 +439,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("SN", "=SN,", Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("SN", "=SN,", CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -449,7 +449,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("SN," + sernum, null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("SN," + sernum, null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -459,7 +459,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("INIT", null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("INIT", null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -469,7 +469,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("BOOTM", null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("BOOTM", null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -480,7 +480,7 @@ namespace solrilin.locators.common.hardware
         return -1;
 
       // Erase gets the longer EraseTimeout per try instead of CommandTimeout.
-      CommandElement cmd = new CommandElement("EAPP", null, Processor.EraseTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("EAPP", null, EraseTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -495,7 +495,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement(command, null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement(command, null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -505,7 +505,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("CHKAPP", "=CHKAPP,", Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("CHKAPP", "=CHKAPP,", CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -515,7 +515,7 @@ namespace solrilin.locators.common.hardware
       if (_cmdQueue.Count >= MaxCmdCount || !_device.IsOpen)
         return -1;
 
-      CommandElement cmd = new CommandElement("RUNAPP", null, Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement("RUNAPP", null, CommandTimeout, TypicalRetryCount, handler);
       _cmdQueue.Enqueue(cmd);
       return 0;
       }
@@ -575,7 +575,7 @@ namespace solrilin.locators.common.hardware
     private int _sendCommand(string command)
       {
       // Each command ends with a carriage return.
-      if (_device.write(command + (char)13) < 0)
+      if (_device.write(command + '\r') < 0)
         return -1;
       return 0;
       }
@@ -763,7 +763,7 @@ namespace solrilin.locators.common.hardware
       if (CmdQueue.Count >= MaxCmdCount || !Device.IsOpen)
         return false;
 
-      CommandElement cmd = new CommandElement(name + "," + value.ToString(), null, CommandTimeout, TypcicalRetryCount, handler);
+      CommandElement cmd = new CommandElement(name + "," + value.ToString(), null, CommandTimeout, TypicalRetryCount, handler);
       CmdQueue.Enqueue(cmd);
       return true;
       }
@@ -774,7 +774,7 @@ namespace solrilin.locators.common.hardware
         return false;
 
       // Reading "BRT" waits for a line starting with "=BRT,".
-      CommandElement cmd = new CommandElement(name, "=" + name + ",", Processor.CommandTimeout, 3, handler);
+      CommandElement cmd = new CommandElement(name, "=" + name + ",", CommandTimeout, TypicalRetryCount, handler);
       CmdQueue.Enqueue(cmd);
       return true;
       }

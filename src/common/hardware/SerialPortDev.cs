@@ -170,7 +170,7 @@ namespace solrilin.locators.common.hardware
     public long read(ref string data, int length, int timeout_ms)
       {
       long err = 0;
-      long waitticks = (long)timeout_ms * TimeSpan.TicksPerMillisecond;
+      long waitticks = timeout_ms * TimeSpan.TicksPerMillisecond;
       data = String.Empty;
 
       if (_sPort == null)
@@ -233,7 +233,7 @@ namespace solrilin.locators.common.hardware
       {
       long err = 0;
       char[] terminator = new char[] { '\r', '\n' };
-      long waitticks = timeout_ms * ((long)TimeSpan.TicksPerMillisecond);
+      long waitticks = timeout_ms * TimeSpan.TicksPerMillisecond;
       data = String.Empty;
       String assembled = String.Empty;
 

@@ -531,8 +531,7 @@ namespace solrilin.locators.common.hardware
         /// </summary>
         public StreamDeviceInfo Clone()
         {
-            StreamDeviceInfo clone = (StreamDeviceInfo)MemberwiseClone();
-            return clone;
+            return (StreamDeviceInfo)MemberwiseClone();
         }
     }
 }
