@@ -21,7 +21,7 @@ namespace solrilin.locators.common.ui
         private Label _infoLabel;
         private Button _calButton;
         private Button _closeButton;
-        private ProgressBar _progressBar1;
+        private ProgressBar _progressBar;
         private Label _passFailLabel;
         private TextBox _statusLabel;
         private Label _b0SegLabel;
@@ -75,7 +75,7 @@ namespace solrilin.locators.common.ui
             _infoLabel = new Label();
             _calButton = new Button();
             _closeButton = new Button();
-            _progressBar1 = new ProgressBar();
+            _progressBar = new ProgressBar();
             _passFailLabel = new Label();
             _statusLabel = new TextBox();
             _b0SegLabel = new Label();
@@ -117,13 +117,13 @@ namespace solrilin.locators.common.ui
             _closeButton.Text = "Close";
             _closeButton.UseVisualStyleBackColor = true;
             // 
-            // _progressBar1
+            // _progressBar
             // 
-            _progressBar1.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            _progressBar1.Location = new Point(12, 165);
-            _progressBar1.Name = "_progressBar1";
-            _progressBar1.Size = new Size(266, 23);
-            _progressBar1.TabIndex = 6;
+            _progressBar.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            _progressBar.Location = new Point(12, 165);
+            _progressBar.Name = "_progressBar";
+            _progressBar.Size = new Size(266, 23);
+            _progressBar.TabIndex = 6;
             // 
             // _passFailLabel
             // 
@@ -212,7 +212,7 @@ namespace solrilin.locators.common.ui
             this.Controls.Add(_segGroupBox);
             this.Controls.Add(_statusLabel);
             this.Controls.Add(_passFailLabel);
-            this.Controls.Add(_progressBar1);
+            this.Controls.Add(_progressBar);
             this.Controls.Add(_closeButton);
             this.Controls.Add(_calButton);
             this.Controls.Add(_infoLabel);
@@ -248,7 +248,7 @@ namespace solrilin.locators.common.ui
         {
             _statusLabel.Text = String.Empty;
 
-            _progressBar1.Maximum = TypicalCalibrateTime;
+            _progressBar.Maximum = TypicalCalibrateTime;
 
             _timer.Enabled = true;
 
@@ -280,7 +280,7 @@ namespace solrilin.locators.common.ui
                 if (int.Parse(_b0SegTextBox.Text) == 0 && int.Parse(_b1SegTextBox.Text) == 0)
                 {
                     _statusLabel.Text = "Calibration complete";
-                    _progressBar1.Value = _progressBar1.Maximum;
+                    _progressBar.Value = _progressBar.Maximum;
                     _state = CalStates.Reset;
                     _closeButton.Enabled = true;
                 }
@@ -302,7 +302,7 @@ namespace solrilin.locators.common.ui
                     _statusLabel.Text = @"Error: " + response;
                 }
                 _state = CalStates.Reset;
-                _progressBar1.Value = 0;
+                _progressBar.Value = 0;
                 _calButton.Enabled = true;
                 _closeButton.Enabled = true;
             }
@@ -335,7 +335,7 @@ namespace solrilin.locators.common.ui
                     _statusLabel.Text = @"Error: " + response;
                 }
                 _state = CalStates.Reset;
-                _progressBar1.Value = 0;
+                _progressBar.Value = 0;
                 _calButton.Enabled = true;
                 _closeButton.Enabled = true;
             }
@@ -433,7 +433,7 @@ namespace solrilin.locators.common.ui
                                 }
                                 // Jumps to full, although polling only advanced the bar to 22 of
                                 // 24.
-                                _progressBar1.Value = _progressBar1.Maximum;
+                                _progressBar.Value = _progressBar.Maximum;
                                 _statusLabel.Text = response;
                                 _passFailLabel.Visible = true;
                             }
@@ -446,7 +446,7 @@ namespace solrilin.locators.common.ui
                     else
                     {
                         _statusLabel.Text = "Calibration complete";
-                        _progressBar1.Value = _progressBar1.Maximum;
+                        _progressBar.Value = _progressBar.Maximum;
                     }
 
                     _state = CalStates.Reset;
@@ -477,7 +477,7 @@ namespace solrilin.locators.common.ui
             _state = CalStates.WaitSegCountsOK;
 
             _stateTimer = 0;
-            _progressBar1.Value = 1;
+            _progressBar.Value = 1;
             _statusLabel.Text = String.Empty;
             // Both buttons stay disabled until a handler or the timeout returns to Reset. With no
             // control box, Close is the only way out.
@@ -510,7 +510,7 @@ namespace solrilin.locators.common.ui
                     {
                         _statusLabel.Text = @"Timeout error";
                         _state = CalStates.Reset;
-                        _progressBar1.Value = 0;
+                        _progressBar.Value = 0;
                         _calButton.Enabled = true;
                         _closeButton.Enabled = true;
                         _stateTimer = 0;
@@ -522,9 +522,9 @@ namespace solrilin.locators.common.ui
                         _stateTimer = 0;
                         // With Maximum 24 the bar advances while below 21.6, so it stops at 22 and
                         // waits.
-                        if (_progressBar1.Value < _progressBar1.Maximum * 0.9)
+                        if (_progressBar.Value < _progressBar.Maximum * 0.9)
                         {
-                            _progressBar1.Value++;
+                            _progressBar.Value++;
                         }
                         // A query goes out every second for as long as the state is
                         // WaitCalResults. That state has no overall time limit.

@@ -16,7 +16,7 @@ namespace solrilin.locators.common.ui
         private System.Windows.Forms.TextBox _passwordTextBox;
         private System.Windows.Forms.Button _okButton;
         private System.Windows.Forms.Button _cancelButton;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label _confirmLabel;
         private System.Windows.Forms.TextBox _confirmTextBox;
         private System.Windows.Forms.Label _instructionLabel;
 
@@ -106,7 +106,7 @@ namespace solrilin.locators.common.ui
             this._passwordTextBox = new System.Windows.Forms.TextBox();
             this._okButton = new System.Windows.Forms.Button();
             this._cancelButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this._confirmLabel = new System.Windows.Forms.Label();
             this._confirmTextBox = new System.Windows.Forms.TextBox();
             this._instructionLabel = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -153,14 +153,14 @@ namespace solrilin.locators.common.ui
             this._cancelButton.UseVisualStyleBackColor = true;
             this._cancelButton.Click += new System.EventHandler(this._cancelButton_Click);
             // 
-            // label1
+            // _confirmLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(9, 92);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(91, 13);
-            this.label1.TabIndex = 3;
-            this.label1.Text = "Confirm Password";
+            this._confirmLabel.AutoSize = true;
+            this._confirmLabel.Location = new System.Drawing.Point(9, 92);
+            this._confirmLabel.Name = "_confirmLabel";
+            this._confirmLabel.Size = new System.Drawing.Size(91, 13);
+            this._confirmLabel.TabIndex = 3;
+            this._confirmLabel.Text = "Confirm Password";
             // 
             // _confirmTextBox
             // 
@@ -193,7 +193,7 @@ namespace solrilin.locators.common.ui
             this.Controls.Add(this._cancelButton);
             this.Controls.Add(this._okButton);
             this.Controls.Add(this._confirmTextBox);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this._confirmLabel);
             this.Controls.Add(this._passwordTextBox);
             this.Controls.Add(this._passwordLabel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

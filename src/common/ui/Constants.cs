@@ -3,9 +3,6 @@
  * texts, USB IDs for recognising each locator model, and the Neon application flash range.
  */
 using System;
-using System.Windows.Forms;
-using System.Xml.Serialization;
-using solrilin.locators.common.ui;
 
 namespace solrilin.locators.common.ui
 {

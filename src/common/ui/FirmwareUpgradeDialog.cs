@@ -13,7 +13,7 @@ namespace solrilin.locators.common.ui {
 		/// Size of the area the device checksum covers. Bytes not sent are counted as 0xFF when the
 		/// expected sum is built.
 		/// </summary>
-		private const int FIRMWARE_PROG_SIZE = 9728;
+		private const int FIRMWARE_PROG_SIZE = Constants.NeonAppFlashSize;
 		private const int MAX_RETRIES = 5;
 		#endregion
 

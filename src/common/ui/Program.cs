@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using solrilin.locators.lightning.ui;
 using System.Threading;
 using System.Diagnostics;
-using solrilin.locators.common.ui;
-using solrilin.locators;
 #if NEON
 using AppForm = solrilin.locators.neon.ui.NeonAppForm;
 #elif AURORA
@@ -86,7 +83,7 @@ namespace solrilin.locators.common.ui
             // EventLoopRunner stack frame must be present.
             string description = args.ExceptionObject.ToString();
             
-            Console.WriteLine(args.ExceptionObject.ToString());
+            Console.WriteLine(description);
 
             // interesting, there is a specific exception in the user.config deserializer 
             // that is thrown frequently.  Since it is ignorable we will simply ignore it 

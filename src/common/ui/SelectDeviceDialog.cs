@@ -17,14 +17,14 @@ namespace solrilin.locators.common.ui
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button _okButton;
         private System.Windows.Forms.ComboBox _deviceComboBox;
-        private System.Windows.Forms.Label _roomLocatorLabel;
+        private System.Windows.Forms.Label _deviceLabel;
         private System.Windows.Forms.Label _serialNumberLabel;
         private System.Windows.Forms.Label _serialNumberDisplayLabel;
         private System.Windows.Forms.Button _discoverButton;
 
         private Timer _timer = new Timer();
         private Processor _processor;
-        private List<StreamDeviceInfo> _neonList = null;
+        private List<StreamDeviceInfo> _deviceList = null;
         bool _initialDiscovery;
         DeviceType _deviceType;
         string _label;
@@ -83,12 +83,12 @@ namespace solrilin.locators.common.ui
 
         private void _discoverButton_Click(object sender, EventArgs e)
         {
-            _neonList = StreamDeviceInfo.GetRFCSerialDevices(_deviceType);
+            _deviceList = StreamDeviceInfo.GetRFCSerialDevices(_deviceType);
             _deviceComboBox.Items.Clear();
             _serialNumberDisplayLabel.Text = String.Empty;
             // With no devices, a disabled placeholder string is shown and Processor.Info keeps its
             // previous value.
-            if (_neonList.Count == 0)
+            if (_deviceList.Count == 0)
             { 
                 _deviceComboBox.Items.Add("No device found");
                 _deviceComboBox.SelectedIndex = 0;
@@ -100,7 +100,7 @@ namespace solrilin.locators.common.ui
                 _deviceComboBox.Enabled = true;
             }
 
-            foreach (StreamDeviceInfo info in _neonList)
+            foreach (StreamDeviceInfo info in _deviceList)
             {
                 _deviceComboBox.Items.Add(info);
                 // A previous selection is kept if its address is still found. Otherwise the first
@@ -143,7 +143,7 @@ namespace solrilin.locators.common.ui
         private void SelectDeviceDialog_Load(object sender, EventArgs e)
         {
             this.Text = _title;
-            _roomLocatorLabel.Text = _label;
+            _deviceLabel.Text = _label;
         }
 
         protected override void Dispose(bool disposing)
@@ -159,7 +159,7 @@ namespace solrilin.locators.common.ui
         {
             this._okButton = new System.Windows.Forms.Button();
             this._deviceComboBox = new System.Windows.Forms.ComboBox();
-            this._roomLocatorLabel = new System.Windows.Forms.Label();
+            this._deviceLabel = new System.Windows.Forms.Label();
             this._serialNumberLabel = new System.Windows.Forms.Label();
             this._serialNumberDisplayLabel = new System.Windows.Forms.Label();
             this._discoverButton = new System.Windows.Forms.Button();
@@ -184,14 +184,14 @@ namespace solrilin.locators.common.ui
             this._deviceComboBox.TabIndex = 3;
             this._deviceComboBox.SelectedIndexChanged += new System.EventHandler(this._deviceComboBox_SelectedIndexChanged);
             // 
-            // _roomLocatorLabel
+            // _deviceLabel
             // 
-            this._roomLocatorLabel.AutoSize = true;
-            this._roomLocatorLabel.Location = new System.Drawing.Point(7, 15);
-            this._roomLocatorLabel.Name = "_roomLocatorLabel";
-            this._roomLocatorLabel.Size = new System.Drawing.Size(90, 13);
-            this._roomLocatorLabel.TabIndex = 4;
-            this._roomLocatorLabel.Text = "Proximity Locator:";
+            this._deviceLabel.AutoSize = true;
+            this._deviceLabel.Location = new System.Drawing.Point(7, 15);
+            this._deviceLabel.Name = "_deviceLabel";
+            this._deviceLabel.Size = new System.Drawing.Size(90, 13);
+            this._deviceLabel.TabIndex = 4;
+            this._deviceLabel.Text = "Proximity Locator:";
             // 
             // _serialNumberLabel
             // 
@@ -230,7 +230,7 @@ namespace solrilin.locators.common.ui
             this.ClientSize = new System.Drawing.Size(304, 101);
             this.Controls.Add(this._serialNumberDisplayLabel);
             this.Controls.Add(this._serialNumberLabel);
-            this.Controls.Add(this._roomLocatorLabel);
+            this.Controls.Add(this._deviceLabel);
             this.Controls.Add(this._deviceComboBox);
             this.Controls.Add(this._discoverButton);
             this.Controls.Add(this._okButton);
