@@ -94,7 +94,7 @@ public class RackTests : FormTests
             Assert.Equal("0124", code.Text);
             Item<TrackBar>("_irIntensityTrackBar").Value = 4;
             Assert.Equal("50%", Ui.Text(_form, "_irIntensityDisplayLabel"));
-            Item<CheckBox>("_checkBoxBank1").Checked = false;
+            Item<CheckBox>("_bank1CheckBox").Checked = false;
 
             Click("_applySettingsToolStripMenuItem");
             Ui.Until(() => locator.State["PAT"] == "0001");

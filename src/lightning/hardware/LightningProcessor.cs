@@ -28,7 +28,7 @@ namespace solrilin.locators.lightning.hardware
         /// </summary>
         protected override void performPeriodicCommand()
         {
-            GetSegments(new ResponseHandler(this._processSegments));
+            GetSegments(_processSegments);
         }
 
         /*
@@ -38,11 +38,11 @@ namespace solrilin.locators.lightning.hardware
         {
             bool status = false;
 
-            // Queues only while fewer than 20 commands are pending and the device is open. A false
+            // Queues only while fewer than MaxCmdCount commands are pending and the device is open. A false
             // return means nothing was queued, and the caller's handler will never be called.
-            if (this.CmdQueue.Count < 20 && Device.IsOpen)
+            if (this.CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CommandElement nCommand = new CommandElement("SEG", "=SEG,", CommandTimeout, 3, handler);
+                CommandElement nCommand = new CommandElement("SEG", "=SEG,", CommandTimeout, TypicalRetryCount, handler);
                 this.CmdQueue.Enqueue(nCommand);
                 status = true;
             }
@@ -54,14 +54,14 @@ namespace solrilin.locators.lightning.hardware
         {
             bool status = false;
 
-            if (this.CmdQueue.Count < 20 && Device.IsOpen)
+            if (this.CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 // Sends only the first two entries, so {10, 20, 0, 0, 0, 0} becomes "SEG,10,20".
                 // The other four entries are filled from device replies. seg must hold at least
                 // two entries.
                 CommandElement nCommand = new CommandElement(
                     "SEG," + seg[0] + "," + seg[1]
-                    , null, CommandTimeout, 3, handler);
+                    , null, CommandTimeout, TypicalRetryCount, handler);
                 this.CmdQueue.Enqueue(nCommand);
                 status = true;
             }
@@ -73,10 +73,10 @@ namespace solrilin.locators.lightning.hardware
         {
             bool status = false;
 
-            if (this.CmdQueue.Count < 20 && Device.IsOpen)
+            if (this.CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 //start cal command
-                CommandElement nCommand = new CommandElement("CAL,1", null, CommandTimeout, 3, handler);
+                CommandElement nCommand = new CommandElement("CAL,1", null, CommandTimeout, TypicalRetryCount, handler);
                 this.CmdQueue.Enqueue(nCommand);
                 status = true;
             }
@@ -88,10 +88,10 @@ namespace solrilin.locators.lightning.hardware
         {
             bool status = false;
 
-            if (this.CmdQueue.Count < 20 && Device.IsOpen)
+            if (this.CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 //query cal command
-                CommandElement nCommand = new CommandElement("CAL", "=CAL", CommandTimeout, 3, handler);
+                CommandElement nCommand = new CommandElement("CAL", "=CAL", CommandTimeout, TypicalRetryCount, handler);
                 this.CmdQueue.Enqueue(nCommand);
                 status = true;
             }
@@ -122,7 +122,7 @@ namespace solrilin.locators.lightning.hardware
                 // down and reports "OK" to the caller when the count reaches zero.
                 _numSentSettings = DeviceSettingsImpl.Settings.Keys.Count;
                 if (!base.sendDeviceSpecificSettings(settings, 
-                    new ResponseHandler(this.processSentSetting))) 
+                    processSentSetting)) 
                 {
                     // Zeroing the counter means processSentSetting never reports completion for
                     // this aborted send.
@@ -138,7 +138,7 @@ namespace solrilin.locators.lightning.hardware
                         if (aKey == "SEG") 
                         {
                             if (!SetSegments((int[])settings.getObject("SEG"),
-                                new ResponseHandler(this.processSentSetting)))
+                                processSentSetting))
                             {
                                 _numSentSettings = 0;
                                 return false;
@@ -147,7 +147,7 @@ namespace solrilin.locators.lightning.hardware
                         else
                         {
                             if (!applySetting(aKey, settings.getInt(aKey),
-                                new ResponseHandler(this.processSentSetting)))
+                                processSentSetting))
                             {
                                 _numSentSettings = 0;
                                 return false;
@@ -201,18 +201,18 @@ namespace solrilin.locators.lightning.hardware
             foreach (string aKey in DeviceSettingsImpl.Settings.Keys)
             {
                 lastSetting = aKey;
-                if (!readSetting(aKey, new ResponseHandler(this._processGetSettings)))
+                if (!readSetting(aKey, _processGetSettings))
                 {
                     return false;
                 }
             }
             _lastSetting = lastSetting;
             if (!base.getDeviceSpecificSettings() 
-                || !GetSegments(new ResponseHandler(this._processGetSettings)))
+                || !GetSegments(_processGetSettings))
             {
                 return false;
             }
-            return GetPattern(new ResponseHandler(this._processGetSettings));
+            return GetPattern(_processGetSettings);
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace solrilin.locators.lightning.ui
             this._saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this._exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.actionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this._deviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._selectDevicesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._readSettingsFromDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._applySettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -53,7 +53,7 @@ namespace solrilin.locators.lightning.ui
             this._settingsGroupBox = new System.Windows.Forms.GroupBox();
             this._bank1GroupBox = new System.Windows.Forms.GroupBox();
             this._bank1mAlabel = new System.Windows.Forms.Label();
-            this._checkBoxBank1 = new System.Windows.Forms.CheckBox();
+            this._bank1CheckBox = new System.Windows.Forms.CheckBox();
             this._bank1SegDetTextBox = new System.Windows.Forms.TextBox();
             this._bank1SegExpTextBox = new System.Windows.Forms.TextBox();
             this._bank1SegDetLabel = new System.Windows.Forms.Label();
@@ -76,7 +76,7 @@ namespace solrilin.locators.lightning.ui
             this._tagTypeComboBox = new System.Windows.Forms.ComboBox();
             this._logoPictureBox = new System.Windows.Forms.PictureBox();
             this._disconnectButton = new System.Windows.Forms.Button();
-            this._statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this._statusStrip = new System.Windows.Forms.StatusStrip();
             this._statusBarLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this._menuStrip.SuspendLayout();
             this._deviceDetailsGroupBox.SuspendLayout();
@@ -85,14 +85,14 @@ namespace solrilin.locators.lightning.ui
             this._bank0GroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._irIntensityTrackBar)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._logoPictureBox)).BeginInit();
-            this._statusStrip1.SuspendLayout();
+            this._statusStrip.SuspendLayout();
             this.SuspendLayout();
             // 
             // _menuStrip
             // 
             this._menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this._fileToolStripMenuItem,
-            this.actionToolStripMenuItem,
+            this._deviceToolStripMenuItem,
             this._aboutToolStripMenuItem});
             this._menuStrip.Location = new System.Drawing.Point(0, 0);
             this._menuStrip.Name = "_menuStrip";
@@ -153,9 +153,9 @@ namespace solrilin.locators.lightning.ui
             this._exitToolStripMenuItem.Text = "E&xit";
             this._exitToolStripMenuItem.Click += new System.EventHandler(this._exitToolStripMenuItem_Click);
             // 
-            // actionToolStripMenuItem
+            // _deviceToolStripMenuItem
             // 
-            this.actionToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this._deviceToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this._selectDevicesToolStripMenuItem,
             this._readSettingsFromDeviceToolStripMenuItem,
             this._applySettingsToolStripMenuItem,
@@ -168,9 +168,9 @@ namespace solrilin.locators.lightning.ui
             this._calibrateSegCountsToolStripMenuItem,
             this._resetToDefaultSettingsToolStripMenuItem,
             this._upgradeDeviceFirmwareToolStripMenuItem});
-            this.actionToolStripMenuItem.Name = "actionToolStripMenuItem";
-            this.actionToolStripMenuItem.Size = new System.Drawing.Size(54, 20);
-            this.actionToolStripMenuItem.Text = "&Device";
+            this._deviceToolStripMenuItem.Name = "_deviceToolStripMenuItem";
+            this._deviceToolStripMenuItem.Size = new System.Drawing.Size(54, 20);
+            this._deviceToolStripMenuItem.Text = "&Device";
             // 
             // _selectDevicesToolStripMenuItem
             // 
@@ -428,7 +428,7 @@ namespace solrilin.locators.lightning.ui
             // _bank1GroupBox
             // 
             this._bank1GroupBox.Controls.Add(this._bank1mAlabel);
-            this._bank1GroupBox.Controls.Add(this._checkBoxBank1);
+            this._bank1GroupBox.Controls.Add(this._bank1CheckBox);
             this._bank1GroupBox.Controls.Add(this._bank1SegDetTextBox);
             this._bank1GroupBox.Controls.Add(this._bank1SegExpTextBox);
             this._bank1GroupBox.Controls.Add(this._bank1SegDetLabel);
@@ -450,16 +450,16 @@ namespace solrilin.locators.lightning.ui
             this._bank1mAlabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this._bank1mAlabel.Visible = false;
             // 
-            // _checkBoxBank1
+            // _bank1CheckBox
             // 
-            this._checkBoxBank1.AutoSize = true;
-            this._checkBoxBank1.Location = new System.Drawing.Point(9, 19);
-            this._checkBoxBank1.Name = "_checkBoxBank1";
-            this._checkBoxBank1.Size = new System.Drawing.Size(65, 17);
-            this._checkBoxBank1.TabIndex = 0;
-            this._checkBoxBank1.Text = "Enabled";
-            this._checkBoxBank1.UseVisualStyleBackColor = true;
-            this._checkBoxBank1.CheckedChanged += new System.EventHandler(this.bank_CheckChanged);
+            this._bank1CheckBox.AutoSize = true;
+            this._bank1CheckBox.Location = new System.Drawing.Point(9, 19);
+            this._bank1CheckBox.Name = "_bank1CheckBox";
+            this._bank1CheckBox.Size = new System.Drawing.Size(65, 17);
+            this._bank1CheckBox.TabIndex = 0;
+            this._bank1CheckBox.Text = "Enabled";
+            this._bank1CheckBox.UseVisualStyleBackColor = true;
+            this._bank1CheckBox.CheckedChanged += new System.EventHandler(this.bank_CheckChanged);
             // 
             // _bank1SegDetTextBox
             // 
@@ -686,16 +686,16 @@ namespace solrilin.locators.lightning.ui
             this._disconnectButton.Visible = false;
             this._disconnectButton.Click += new System.EventHandler(this._disconnectButton_Click);
             // 
-            // _statusStrip1
+            // _statusStrip
             // 
-            this._statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this._statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this._statusBarLabel});
-            this._statusStrip1.Location = new System.Drawing.Point(0, 346);
-            this._statusStrip1.Name = "_statusStrip1";
-            this._statusStrip1.Size = new System.Drawing.Size(472, 22);
-            this._statusStrip1.SizingGrip = false;
-            this._statusStrip1.TabIndex = 20;
-            this._statusStrip1.Text = "statusStrip1";
+            this._statusStrip.Location = new System.Drawing.Point(0, 346);
+            this._statusStrip.Name = "_statusStrip";
+            this._statusStrip.Size = new System.Drawing.Size(472, 22);
+            this._statusStrip.SizingGrip = false;
+            this._statusStrip.TabIndex = 20;
+            this._statusStrip.Text = "statusStrip1";
             // 
             // _statusBarLabel
             // 
@@ -709,7 +709,7 @@ namespace solrilin.locators.lightning.ui
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(472, 368);
-            this.Controls.Add(this._statusStrip1);
+            this.Controls.Add(this._statusStrip);
             this.Controls.Add(this._disconnectButton);
             this.Controls.Add(this._logoPictureBox);
             this.Controls.Add(this._settingsGroupBox);
@@ -735,8 +735,8 @@ namespace solrilin.locators.lightning.ui
             this._bank0GroupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this._irIntensityTrackBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._logoPictureBox)).EndInit();
-            this._statusStrip1.ResumeLayout(false);
-            this._statusStrip1.PerformLayout();
+            this._statusStrip.ResumeLayout(false);
+            this._statusStrip.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -751,7 +751,7 @@ namespace solrilin.locators.lightning.ui
         private System.Windows.Forms.ToolStripMenuItem _saveAsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem _newToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem _openToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem actionToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem _deviceToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem _selectDevicesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem _upgradeDeviceFirmwareToolStripMenuItem;
         private System.Windows.Forms.GroupBox _deviceDetailsGroupBox;
@@ -792,7 +792,7 @@ namespace solrilin.locators.lightning.ui
         private System.Windows.Forms.TextBox _bank1SegExpTextBox;
         private System.Windows.Forms.Label _bank1SegDetLabel;
         private System.Windows.Forms.Label _bank1SegExpLabel;
-        private System.Windows.Forms.CheckBox _checkBoxBank1;
+        private System.Windows.Forms.CheckBox _bank1CheckBox;
         private System.Windows.Forms.TextBox _statusDisplayLabel;
         private System.Windows.Forms.TextBox _modelDisplayLabel;
         private System.Windows.Forms.TextBox _versionDisplayLabel;
@@ -801,7 +801,7 @@ namespace solrilin.locators.lightning.ui
         private System.Windows.Forms.Button _disconnectButton;
         private System.Windows.Forms.Label _bank1mAlabel;
         private System.Windows.Forms.Label _bank0mAlabel;
-        private System.Windows.Forms.StatusStrip _statusStrip1;
+        private System.Windows.Forms.StatusStrip _statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel _statusBarLabel;
         private System.Windows.Forms.ToolStripMenuItem _applySettingsAndIncrementToolStripMenuItem;
         private System.Windows.Forms.Button _applyIncButton;

@@ -22,10 +22,10 @@ namespace solrilin.locators.lightning.ui
 
         private ApplicationSettings _appSettings = new ApplicationSettings(DeviceType.RackLocator,"RackLocator");
         private DeviceSettings _devSettings = new LightningDeviceSettings();
-        private LightningProcessor _neonProc = new LightningProcessor();
+        private LightningProcessor _lightningProc = new LightningProcessor();
         private int _lowThresh = 200;
         private int _highThresh = 300;
-        private bool _neonReinit = false;
+        private bool _lightningReinit = false;
         private System.Windows.Forms.Timer _periodicTimer = new System.Windows.Forms.Timer();
 
         private bool _manufacturing = false;
@@ -120,13 +120,13 @@ namespace solrilin.locators.lightning.ui
 
         private void MainAppForm_Shown(object sender, System.EventArgs e)
         {
-            _updateRoomLocatorStatus(true);
+            _updateRackLocatorStatus(true);
             _fwVersion = _getUpgradeFWVersionInfo();
             
             _appSettings.ReadExistingConfig();
             _appSettings.FindNeon();
-            _neonProc.Info = _appSettings.NeonInfo;
-            _neonProc.DevSettings = _devSettings;
+            _lightningProc.Info = _appSettings.NeonInfo;
+            _lightningProc.DevSettings = _devSettings;
 
             if ( _manufacturing )
             {
@@ -150,8 +150,8 @@ namespace solrilin.locators.lightning.ui
                 _autoReadPromptToolStripMenuItem.Checked = true;
             }
 
-            _neonProc.StatusChange += new StatusChange(_neonStatusChangeHandler);
-            _neonProc.SegmentStatusChange += new SegmentStatusChange(_neonSegmentChangeHandler);
+            _lightningProc.StatusChange += new StatusChange(_lightningStatusChangeHandler);
+            _lightningProc.SegmentStatusChange += new SegmentStatusChange(_lightningSegmentChangeHandler);
             // Ticks start here, and the timer closes the splash after two seconds.
             _periodicTimer.Enabled = true;
 
@@ -181,7 +181,7 @@ namespace solrilin.locators.lightning.ui
             {
                 _appSettings.SaveCurrentConfig();
             }
-            _neonProc.Info = null;
+            _lightningProc.Info = null;
         }
 
         /// <summary>
@@ -230,39 +230,39 @@ namespace solrilin.locators.lightning.ui
             }
         }
 
-        private void _updateRoomLocatorStatus(bool statusChanged)
+        private void _updateRackLocatorStatus(bool statusChanged)
         {
             bool needLogin = false;
             bool connected = false;
             bool statusReported = true;
-            if (_neonProc.State == DeviceState.Starting)
+            if (_lightningProc.State == DeviceState.Starting)
             {
-                _statusDisplayLabel.Text = "Initializing";
+                _statusDisplayLabel.Text = Constants.LocatorStatusInitializing;
             }
-            else if (_neonProc.State == DeviceState.Started)
+            else if (_lightningProc.State == DeviceState.Started)
             {
-                _statusDisplayLabel.Text = "Connected";
+                _statusDisplayLabel.Text = Constants.LocatorStatusConnected;
                 connected = true;
             }
-            else if (_neonProc.State == DeviceState.InUse)
+            else if (_lightningProc.State == DeviceState.InUse)
             {
-                _statusDisplayLabel.Text = "Port in use";
+                _statusDisplayLabel.Text = Constants.LocatorStatusPortInUse;
                 statusReported = false;
             }
-            else if (_neonProc.State == DeviceState.AccessDenied)
+            else if (_lightningProc.State == DeviceState.AccessDenied)
             {
                 // The status text doubles as a flag, so the login dialog opens once per
                 // access-denied episode and never while the splash is up. After that, the Login
                 // menu item is offered instead.
-                if (_statusDisplayLabel.Text != "Login required" && _splash == null)
+                if (_statusDisplayLabel.Text != Constants.LocatorStatusAccessDenied && _splash == null)
                 {
                     EnterPasswordDialog dlg = new EnterPasswordDialog();
-                    _statusDisplayLabel.Text = "Login required";
+                    _statusDisplayLabel.Text = Constants.LocatorStatusAccessDenied;
                     if (dlg.ShowDialog(this) == DialogResult.OK)
                     {
-                        _neonProc.Info.Password = dlg.Password;
-                        _neonProc.RestartCommunication();
-                        _statusDisplayLabel.Text = "Initializing";
+                        _lightningProc.Info.Password = dlg.Password;
+                        _lightningProc.RestartCommunication();
+                        _statusDisplayLabel.Text = Constants.LocatorStatusInitializing;
                     }
                 }
                 else
@@ -272,7 +272,7 @@ namespace solrilin.locators.lightning.ui
             }
             else
             {
-                _statusDisplayLabel.Text = "Disconnected";
+                _statusDisplayLabel.Text = Constants.LocatorStatusDisconnected;
                 statusReported = false;
             }
             // Model, version and serial are refilled only on a status change or when empty. This
@@ -281,7 +281,7 @@ namespace solrilin.locators.lightning.ui
             {
                 if (statusChanged || _modelDisplayLabel.Text.Length == 0)
                 {
-                    _modelDisplayLabel.Text = _neonProc.Info.Model;
+                    _modelDisplayLabel.Text = _lightningProc.Info.Model;
                 }
                 if (statusChanged || _versionDisplayLabel.Text.Length == 0)
                 {
@@ -289,16 +289,16 @@ namespace solrilin.locators.lightning.ui
                     // VersionNumeric.
                     if (_manufacturing)
                     {
-                        _versionDisplayLabel.Text = _neonProc.Info.Version;
+                        _versionDisplayLabel.Text = _lightningProc.Info.Version;
                     }
                     else
                     {
-                        _versionDisplayLabel.Text = _neonProc.Info.VersionNumeric;
+                        _versionDisplayLabel.Text = _lightningProc.Info.VersionNumeric;
                     }
                 }
                 if (statusChanged || _serNumDisplayLabel.Text.Length == 0)
                 {
-                    _serNumDisplayLabel.Text = _neonProc.Info.SerialNum;
+                    _serNumDisplayLabel.Text = _lightningProc.Info.SerialNum;
                 }
             }
             else
@@ -327,7 +327,7 @@ namespace solrilin.locators.lightning.ui
         {
             bool redBank0 = false;
             bool redBank1 = false;
-            if (_neonProc.State == DeviceState.Started)
+            if (_lightningProc.State == DeviceState.Started)
             {
                 // SEG entries 0 and 1 are the expected segment counts for each bank. Entries 2 and
                 // 3 are the detected counts, and entries 4 and 5 are the bank currents shown in
@@ -508,7 +508,7 @@ namespace solrilin.locators.lightning.ui
             _irIntensityTrackBar.Value = _devSettings.getInt("BRT");
             int pat = _devSettings.getInt("PAT");
             _bank0CheckBox.Checked = (pat & 1) != 0;
-            _checkBoxBank1.Checked = (pat & 2) != 0;
+            _bank1CheckBox.Checked = (pat & 2) != 0;
             int[] segs = _devSettings.getObject("SEG") as int[];
             if (segs[0] == 0)
             {
@@ -543,13 +543,13 @@ namespace solrilin.locators.lightning.ui
         {
             // The serial-number and reset callbacks set this flag, and communication restarts on
             // the next tick.
-            if ( _neonReinit )
+            if ( _lightningReinit )
             {
-                _neonReinit = false;
-                _neonProc.RestartCommunication();
+                _lightningReinit = false;
+                _lightningProc.RestartCommunication();
             }
             // The processor is advanced by the timer interval, 100 ms per tick.
-            _neonProc.StateProcess(_periodicTimer.Interval);
+            _lightningProc.StateProcess(_periodicTimer.Interval);
             // The title is recomputed only when the dirty flag flips, not on every tick.
             if ( _devSettings.getDirty() != _configDirty )
             {
@@ -557,7 +557,7 @@ namespace solrilin.locators.lightning.ui
                 _determineFormTitle();
             }
             // This applies a status change that arrived while the timer was off.
-            _updateRoomLocatorStatus(_deferredStatusUpdate);
+            _updateRackLocatorStatus(_deferredStatusUpdate);
             _deferredStatusUpdate = false;
             if ( _splash != null )
             {
@@ -603,20 +603,20 @@ namespace solrilin.locators.lightning.ui
                 _popUpShowing = true;
                 // A version that starts with 'B' forces the upgrade prompt outside manufacturing
                 // mode. In manufacturing mode it also skips the read prompt below.
-                if ( _neonProc.Info.Version.Length > 0 && _neonProc.Info.Version[0] == 'B' )
+                if ( _lightningProc.Info.Version.Length > 0 && _lightningProc.Info.Version[0] == 'B' )
                 {
                     if ( !_manufacturing )
                     {
                         upgradeRequired = true;
                     }
                 }
-                else if ( !_manufacturing && _neonProc.Info.Version.Length > 0 && String.Compare(_neonProc.Info.VersionNumeric,NoPromptUpgradeMinFWVersion) < 0 )
+                else if ( !_manufacturing && _lightningProc.Info.Version.Length > 0 && String.Compare(_lightningProc.Info.VersionNumeric,NoPromptUpgradeMinFWVersion) < 0 )
                 {
                     upgradeRequired = true;
                 }
                 else if ( _appSettings.AutoReadDevSettings == ReadDeviceSettings.Prompt )
                 {
-                    string msg = string.Format("Would you like to read the existing configuration settings\rfrom the connected Rack Locator ({0})?", _neonProc.Info.SerialNum);
+                    string msg = string.Format("Would you like to read the existing configuration settings\rfrom the connected Rack Locator ({0})?", _lightningProc.Info.SerialNum);
                     readSettings = (MessageBox.Show(msg, __appResources.GetString("PRODUCT_NAME_LIGHTNING"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
                 }
                 else if ( _appSettings.AutoReadDevSettings == ReadDeviceSettings.Always )
@@ -662,7 +662,7 @@ namespace solrilin.locators.lightning.ui
                 // The save prompt appears when the settings have a file name. It also appears when
                 // they are out of sync and no device is connected to apply them to.
                 if (_devSettings.getFilename() != null ||
-                    (_devSettings.getOutOfSync() && _neonProc.State != DeviceState.Started))
+                    (_devSettings.getOutOfSync() && _lightningProc.State != DeviceState.Started))
                 {
                     if (_devSettings.getFilename() != null)
                     {
@@ -686,7 +686,7 @@ namespace solrilin.locators.lightning.ui
                     }
                 }
             }
-            if (_devSettings.getOutOfSync() && _neonProc.State == DeviceState.Started)
+            if (_devSettings.getOutOfSync() && _lightningProc.State == DeviceState.Started)
             {
                 msg = "Device settings have not been applied to this device.\rDo you want to apply the settings at this time?";
                 DialogResult dRes = MessageBox.Show(msg, "Settings not applied to device", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -705,13 +705,13 @@ namespace solrilin.locators.lightning.ui
             return 0;
         }
 
-        private void _neonStatusChangeHandler(Processor nProc, DeviceState state)
+        private void _lightningStatusChangeHandler(Processor nProc, DeviceState state)
         {
             // The timer is off while a modal device dialog owns the processor. Status changes are
             // then deferred to the next tick, and the read prompt is not raised.
             if (_periodicTimer.Enabled)
             {
-                _updateRoomLocatorStatus(true);
+                _updateRackLocatorStatus(true);
                 if (state == DeviceState.Started)
                 {
                     _promptToReadDeviceConfiguration = true;
@@ -723,7 +723,7 @@ namespace solrilin.locators.lightning.ui
             }
         }
 
-        private void _neonSegmentChangeHandler(Processor nProc)
+        private void _lightningSegmentChangeHandler(Processor nProc)
         {
             // Segment changes that arrive while the timer is off are dropped. Calibration re-reads
             // the settings afterwards.
@@ -744,7 +744,7 @@ namespace solrilin.locators.lightning.ui
             {
                 // The form's settings become the processor's settings object, not a copy made
                 // here.
-                _devSettings = _neonProc.DevSettings;
+                _devSettings = _lightningProc.DevSettings;
                 _updateControls();
             }
             else
@@ -799,7 +799,7 @@ namespace solrilin.locators.lightning.ui
             if (response != null && response == "OK")
             {
                 _statusBarLabel.Text = "Serial Number successfully changed";
-                _neonReinit = true;
+                _lightningReinit = true;
             }
             else
             {
@@ -813,7 +813,7 @@ namespace solrilin.locators.lightning.ui
             if (response != null && response == "OK")
             {
                 _statusBarLabel.Text = "Device settings reset to default values";
-                _neonReinit = true;
+                _lightningReinit = true;
             }
             else
             {
@@ -991,7 +991,7 @@ namespace solrilin.locators.lightning.ui
             int pat = 0;
             if (_bank0CheckBox.Checked)
                 pat |= 1;
-            if (_checkBoxBank1.Checked)
+            if (_bank1CheckBox.Checked)
                 pat |= 2;
             // PAT is rebuilt from both boxes. Bit 0 is bank 0 and bit 1 is bank 1, so both checked
             // gives 3.
@@ -1001,14 +1001,14 @@ namespace solrilin.locators.lightning.ui
 
         private void _disconnectButton_Click(object sender, EventArgs e)
         {
-            if ( _neonProc.UserClosed )
+            if ( _lightningProc.UserClosed )
             {
-                _neonProc.UserClosed = false;
+                _lightningProc.UserClosed = false;
                 _disconnectButton.Text = "Disconnect";
             }
             else
             {
-                _neonProc.UserClosed = true;
+                _lightningProc.UserClosed = true;
                 _disconnectButton.Text = "Auto Connect";
             }
         }
@@ -1094,13 +1094,13 @@ namespace solrilin.locators.lightning.ui
             // The timer stays off while the dialog drives the processor. A read prompt follows
             // only when a different address ends up connected.
             _periodicTimer.Enabled = false;
-            if (_neonProc.Info != null)
+            if (_lightningProc.Info != null)
             {
-                oldAddress = _neonProc.Info.Address;
+                oldAddress = _lightningProc.Info.Address;
             }
-            dlg.Processor = _neonProc;
+            dlg.Processor = _lightningProc;
             dlg.ShowDialog();
-            if (_neonProc.Info != null && _neonProc.Info.Address != oldAddress && _neonProc.State == DeviceState.Started)
+            if (_lightningProc.Info != null && _lightningProc.Info.Address != oldAddress && _lightningProc.State == DeviceState.Started)
             {
                 _promptToReadDeviceConfiguration = true;
             }
@@ -1112,7 +1112,7 @@ namespace solrilin.locators.lightning.ui
         {
             // A negative result means the request was not started, so the failure path runs at
             // once with null.
-            if (_neonProc.GetDeviceSettings(_getDeviceSettingsCallback) < 0)
+            if (_lightningProc.GetDeviceSettings(_getDeviceSettingsCallback) < 0)
             {
                 _getDeviceSettingsCallback(null);
             }
@@ -1150,7 +1150,7 @@ namespace solrilin.locators.lightning.ui
                     }
                     else
                     {
-                        if (_neonProc.SendDeviceSettings(_devSettings, _sendDeviceSettingsIncrementCallback))
+                        if (_lightningProc.SendDeviceSettings(_devSettings, _sendDeviceSettingsIncrementCallback))
                         {
                             success = true;
                         }
@@ -1162,7 +1162,7 @@ namespace solrilin.locators.lightning.ui
                 }
                 else
                 {
-                    if (_neonProc.SendDeviceSettings(_devSettings, _sendDeviceSettingsCallback))
+                    if (_lightningProc.SendDeviceSettings(_devSettings, _sendDeviceSettingsCallback))
                     {
                         success = true;
                     }
@@ -1214,8 +1214,8 @@ namespace solrilin.locators.lightning.ui
             EnterPasswordDialog dlg = new EnterPasswordDialog();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                _neonProc.Info.Password = dlg.Password;
-                _neonProc.RestartCommunication();
+                _lightningProc.Info.Password = dlg.Password;
+                _lightningProc.RestartCommunication();
             }
         }
 
@@ -1224,7 +1224,7 @@ namespace solrilin.locators.lightning.ui
             ChangePasswordDialog dlg = new ChangePasswordDialog();
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                _neonProc.ChangePassword(dlg.Password, _changePasswordCallback);
+                _lightningProc.ChangePassword(dlg.Password, _changePasswordCallback);
             }
         }
 
@@ -1233,7 +1233,7 @@ namespace solrilin.locators.lightning.ui
             CalibrateSegmentsDialog dlg = new CalibrateSegmentsDialog();
 
             _periodicTimer.Enabled = false;
-            dlg.NeonProc = _neonProc;
+            dlg.NeonProc = _lightningProc;
             dlg.Manufacturing = _manufacturing;
             dlg.ShowDialog();
             _periodicTimer.Enabled = true;
@@ -1245,19 +1245,19 @@ namespace solrilin.locators.lightning.ui
         private void _setSerialnumberToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ChangeSerialNumDialog dlg = new ChangeSerialNumDialog();
-            if (_neonProc.Info != null && _neonProc.Info.SerialNum != null)
+            if (_lightningProc.Info != null && _lightningProc.Info.SerialNum != null)
             {
-                dlg.SerialNum = _neonProc.Info.SerialNum;
+                dlg.SerialNum = _lightningProc.Info.SerialNum;
             }
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                _neonProc.SetSerialNum(dlg.SerialNum, _setSerialNumCallback);
+                _lightningProc.SetSerialNum(dlg.SerialNum, _setSerialNumCallback);
             }
         }
 
         private void _resetToDefaultSettingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            _neonProc.ResetToDefaults(_resetToDefaultsCallback);
+            _lightningProc.ResetToDefaults(_resetToDefaultsCallback);
         }
 
         private void _upgradeDeviceFirmwareToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1265,7 +1265,7 @@ namespace solrilin.locators.lightning.ui
             Stream fwStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("solrilin.locators.lightning.firmware.lightning.hex");
             FirmwareUpgradeDialog dlg = new FirmwareUpgradeDialog(fwStream);
             _periodicTimer.Enabled = false;
-            dlg.NeonProc = _neonProc;
+            dlg.NeonProc = _lightningProc;
             dlg.UpgradeVersion = this._fwVersion;
             dlg.RepeatUpgradeAllowed = _repeatUpgrade;
             dlg.ShowDialog();
@@ -1273,9 +1273,9 @@ namespace solrilin.locators.lightning.ui
             if (fwStream != null) fwStream.Close();
             // After the upgrade dialog, a null Info is restored from the application settings
             // before the timer restarts.
-            if (_neonProc.Info == null)
+            if (_lightningProc.Info == null)
             {
-                _neonProc.Info = _appSettings.NeonInfo;
+                _lightningProc.Info = _appSettings.NeonInfo;
             }
             _periodicTimer.Enabled = true;
         }
