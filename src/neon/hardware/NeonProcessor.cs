@@ -1,10 +1,11 @@
 using System;
-using System.Linq;
 using System.Runtime.CompilerServices;
+using solrilin.locators.common.hardware;
+using solrilin.locators.common.hardware.impl;
 
 namespace solrilin.locators.neon.hardware
 {
-    public class NeonProcessor : common.hardware.IRProcessor 
+    public class NeonProcessor : IRProcessor 
     {
         protected override void performPeriodicCommand()
         {
@@ -12,24 +13,24 @@ namespace solrilin.locators.neon.hardware
             this.SendEmptyCommand(null);
         }
 
-        public bool GetTimeSlot(common.hardware.ResponseHandler handler)
+        public bool GetTimeSlot(ResponseHandler handler)
         {
-            // Refuses the command once 20 are queued or the device is closed; the caller sees
-            // false and no handler is ever called.
-            if (((CmdQueue.Count < 20) && Device.IsOpen))
+            // Refuses the command once MaxCmdCount are queued or the device is closed; the caller
+            // sees false and no handler is ever called.
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CmdQueue.Enqueue(new common.hardware.Processor.CommandElement("S", "=S,", CommandTimeout, 3, handler));
+                CmdQueue.Enqueue(new CommandElement("S", "=S,", CommandTimeout, TypicalRetryCount, handler));
                 return true;
             }
             else
                 return false;
         }
 
-        public bool SetTimeSlot(int slot, common.hardware.ResponseHandler handler)
+        public bool SetTimeSlot(int slot, ResponseHandler handler)
         {
-            if (((CmdQueue.Count < 20) && Device.IsOpen))
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                common.hardware.Processor.CommandElement el = new common.hardware.Processor.CommandElement(string.Format("S,{0}", slot), null, CommandTimeout, 3, handler);
+                CommandElement el = new CommandElement(string.Format("S,{0}", slot), null, CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(el);
                 return true;
             }
@@ -37,22 +38,22 @@ namespace solrilin.locators.neon.hardware
                 return false;
         }
 
-        public bool GetLEDEnabled(common.hardware.ResponseHandler handler)
+        public bool GetLEDEnabled(ResponseHandler handler)
         {
-            if (((CmdQueue.Count < 20) && Device.IsOpen))
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                CmdQueue.Enqueue(new common.hardware.Processor.CommandElement("LED", "=LED,", CommandTimeout, 3, handler));
+                CmdQueue.Enqueue(new CommandElement("LED", "=LED,", CommandTimeout, TypicalRetryCount, handler));
                 return true;
             }
             else
                 return false;
         }
 
-        public bool SetLEDEnabled(bool enabled, common.hardware.ResponseHandler handler)
+        public bool SetLEDEnabled(bool enabled, ResponseHandler handler)
         {
-            if (((CmdQueue.Count < 20) && Device.IsOpen))
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
-                common.hardware.Processor.CommandElement el = new common.hardware.Processor.CommandElement(string.Format("LED,{0}", (enabled ? "1" : "0")), null, CommandTimeout, 3, handler);
+                CommandElement el = new CommandElement(string.Format("LED,{0}", (enabled ? "1" : "0")), null, CommandTimeout, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(el);
                 return true;
             }
@@ -60,12 +61,12 @@ namespace solrilin.locators.neon.hardware
                 return false;
         }
 
-        public bool GetIrData(common.hardware.ResponseHandler handler)
+        public bool GetIrData(ResponseHandler handler)
         {
-            if (((CmdQueue.Count < 20) && Device.IsOpen))
+            if (CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 // Uses a fixed 2500 timeout instead of CommandTimeout for the IR data read.
-                common.hardware.Processor.CommandElement el = new common.hardware.Processor.CommandElement("RIR", "=RIR,", 2500, 3, handler);
+                CommandElement el = new CommandElement("RIR", "=RIR,", 2500, TypicalRetryCount, handler);
                 CmdQueue.Enqueue(el);
                 return true;
             }
@@ -73,7 +74,7 @@ namespace solrilin.locators.neon.hardware
                 return false;
         }
 
-        protected override bool firmwareIsCompatible(common.hardware.DeviceSettings settings)
+        protected override bool firmwareIsCompatible(DeviceSettings settings)
         {
             // Plain string comparison of the version text, not a numeric one, so it holds only
             // while versions keep the same digit layout.
@@ -81,19 +82,19 @@ namespace solrilin.locators.neon.hardware
             {
                 // Below 1.10, Series2 IR tag support or any nonzero time slot is rejected before
                 // sending.
-                if (((common.hardware.impl.IrTagSupport)(settings.getEnum(typeof(common.hardware.impl.IrTagSupport), "IRP")) == common.hardware.impl.IrTagSupport.Series2) || settings.getInt("S") != 0)
+                if ((IrTagSupport)settings.getEnum(typeof(IrTagSupport), "IRP") == IrTagSupport.Series2 || settings.getInt("S") != 0)
                     return false;
             }
             return true;
         }
-         [MethodImplAttribute(MethodImplOptions.Synchronized)]
-        protected override bool sendDeviceSpecificSettings(common.hardware.DeviceSettings settings, common.hardware.ResponseHandler handler)
+         [MethodImpl(MethodImplOptions.Synchronized)]
+        protected override bool sendDeviceSpecificSettings(DeviceSettings settings, ResponseHandler handler)
          {
              _sentSettingHandler = handler;
              // Counts one confirmation per key in DeviceSettingsImpl.Settings except LED, which is
              // never applied by the loop below, so the count reaches zero only when every other
              // setting has answered.
-             _numSentSettings = common.hardware.impl.DeviceSettingsImpl.Settings.Keys.Count-1; // make sure to not include LED here
+             _numSentSettings = DeviceSettingsImpl.Settings.Keys.Count-1; // make sure to not include LED here
              // The counter is set before the base call because replies may arrive through
              // processSentSetting while sending is still in progress.
              if (!base.sendDeviceSpecificSettings(settings, this.processSentSetting))
@@ -102,7 +103,7 @@ namespace solrilin.locators.neon.hardware
                  return false;
              }
 
-            foreach (string name in common.hardware.impl.DeviceSettingsImpl.Settings.Keys)
+            foreach (string name in DeviceSettingsImpl.Settings.Keys)
             {
                 if (!base.isDeviceSpecificSetting(name))
                 {
@@ -118,7 +119,7 @@ namespace solrilin.locators.neon.hardware
             }
             return true;
         }
-         [MethodImplAttribute(MethodImplOptions.Synchronized)]
+         [MethodImpl(MethodImplOptions.Synchronized)]
          protected void processSentSetting(string response)
          {
              if (response != "OK")
@@ -144,7 +145,7 @@ namespace solrilin.locators.neon.hardware
         protected override bool getDeviceSpecificSettings()
         {
             string last = null;
-                foreach (string name in common.hardware.impl.DeviceSettingsImpl.Settings.Keys)
+                foreach (string name in DeviceSettingsImpl.Settings.Keys)
                 {
                     last = name;
                     if (!readSetting(name, this._processGetSettings))
@@ -157,7 +158,7 @@ namespace solrilin.locators.neon.hardware
         }
 
         private string _lastSetting;
-        private common.hardware.ResponseHandler _sentSettingHandler;
+        private ResponseHandler _sentSettingHandler;
         private int _numSentSettings;
 
         protected override bool isDeviceSpecificSetting(string name)
@@ -184,7 +185,7 @@ namespace solrilin.locators.neon.hardware
             return tokens[0] == _lastSetting;
         }
 
-        protected override common.hardware.DeviceSettings createDeviceSettings()
+        protected override DeviceSettings createDeviceSettings()
         {
             return new NeonDeviceSettings();
         }

@@ -20,7 +20,7 @@ namespace solrilin.locators.neon.ui
         private ToolStripMenuItem _saveAsToolStripMenuItem;
         private ToolStripMenuItem _newToolStripMenuItem;
         private ToolStripMenuItem _openToolStripMenuItem;
-        private ToolStripMenuItem actionToolStripMenuItem;
+        private ToolStripMenuItem _deviceToolStripMenuItem;
         private ToolStripMenuItem _selectDevicesToolStripMenuItem;
         private ToolStripMenuItem _upgradeDeviceFirmwareToolStripMenuItem;
         private GroupBox _deviceDetailsGroupBox;
@@ -33,7 +33,7 @@ namespace solrilin.locators.neon.ui
         private Label _locationCodeLabel;
         private Label _tagTypeLabel;
         private ComboBox _tagTypeComboBox;
-        private Label label1;
+        private Label _regionHintLabel;
         private Label _irIntensityLabel;
         private TrackBar _irIntensityTrackBar;
         private Label _irIntensityDisplayLabel;
@@ -65,7 +65,7 @@ namespace solrilin.locators.neon.ui
         private TextBox _statusDisplayLabel;
         private TextBox _serNumDisplayLabel;
         private Button _disconnectButton;
-        private StatusStrip _statusStrip1;
+        private StatusStrip _statusStrip;
         private ToolStripStatusLabel _statusBarLabel;
         private Button _applyIncButton;
         private ToolStripMenuItem _applySettingsAndIncrementToolStripMenuItem;
@@ -100,7 +100,7 @@ namespace solrilin.locators.neon.ui
             this._saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this._exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.actionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this._deviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._selectDevicesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._readSettingsFromDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._applySettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -137,7 +137,7 @@ namespace solrilin.locators.neon.ui
             this._roleLabel = new System.Windows.Forms.Label();
             this._irOutputPatternGroupBox = new System.Windows.Forms.GroupBox();
             this._colorPickButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this._regionHintLabel = new System.Windows.Forms.Label();
             this._irIntensityLabel = new System.Windows.Forms.Label();
             this._irIntensityDisplayLabel = new System.Windows.Forms.Label();
             this._irIntensityTrackBar = new System.Windows.Forms.TrackBar();
@@ -148,7 +148,7 @@ namespace solrilin.locators.neon.ui
             this._tagTypeComboBox = new System.Windows.Forms.ComboBox();
             this._logoPictureBox = new System.Windows.Forms.PictureBox();
             this._disconnectButton = new System.Windows.Forms.Button();
-            this._statusStrip1 = new System.Windows.Forms.StatusStrip();
+            this._statusStrip = new System.Windows.Forms.StatusStrip();
             this._statusBarLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this._menuStrip.SuspendLayout();
             this._deviceDetailsGroupBox.SuspendLayout();
@@ -157,7 +157,7 @@ namespace solrilin.locators.neon.ui
             this._irOutputPatternGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._irIntensityTrackBar)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._logoPictureBox)).BeginInit();
-            this._statusStrip1.SuspendLayout();
+            this._statusStrip.SuspendLayout();
             this.SuspendLayout();
             // 
             // _regionDisplayPanel
@@ -179,7 +179,7 @@ namespace solrilin.locators.neon.ui
             this._menuStrip.Items.AddRange(
             new System.Windows.Forms.ToolStripItem[] {
             this._fileToolStripMenuItem,
-            this.actionToolStripMenuItem,
+            this._deviceToolStripMenuItem,
             this._aboutToolStripMenuItem} );
             this._menuStrip.Location = new System.Drawing.Point( 0, 0 );
             this._menuStrip.Name = "_menuStrip";
@@ -241,9 +241,9 @@ namespace solrilin.locators.neon.ui
             this._exitToolStripMenuItem.Text = "E&xit";
             this._exitToolStripMenuItem.Click += new System.EventHandler( this._exitToolStripMenuItem_Click );
             // 
-            // actionToolStripMenuItem
+            // _deviceToolStripMenuItem
             // 
-            this.actionToolStripMenuItem.DropDownItems.AddRange(
+            this._deviceToolStripMenuItem.DropDownItems.AddRange(
             new System.Windows.Forms.ToolStripItem[] {
             this._selectDevicesToolStripMenuItem,
             this._readSettingsFromDeviceToolStripMenuItem,
@@ -258,9 +258,9 @@ namespace solrilin.locators.neon.ui
             this._setSerialnumberToolStripMenuItem,
             this._resetToDefaultSettingsToolStripMenuItem,
             this._upgradeDeviceFirmwareToolStripMenuItem} );
-            this.actionToolStripMenuItem.Name = "actionToolStripMenuItem";
-            this.actionToolStripMenuItem.Size = new System.Drawing.Size( 54, 20 );
-            this.actionToolStripMenuItem.Text = "&Device";
+            this._deviceToolStripMenuItem.Name = "_deviceToolStripMenuItem";
+            this._deviceToolStripMenuItem.Size = new System.Drawing.Size( 54, 20 );
+            this._deviceToolStripMenuItem.Text = "&Device";
             // 
             // _selectDevicesToolStripMenuItem
             // 
@@ -595,7 +595,7 @@ namespace solrilin.locators.neon.ui
             | System.Windows.Forms.AnchorStyles.Right)));
             this._irOutputPatternGroupBox.Controls.Add( this._colorPickButton );
             this._irOutputPatternGroupBox.Controls.Add( this._regionDisplayPanel );
-            this._irOutputPatternGroupBox.Controls.Add( this.label1 );
+            this._irOutputPatternGroupBox.Controls.Add( this._regionHintLabel );
             this._irOutputPatternGroupBox.Controls.Add( this._irIntensityLabel );
             this._irOutputPatternGroupBox.Controls.Add( this._irIntensityDisplayLabel );
             this._irOutputPatternGroupBox.Controls.Add( this._irIntensityTrackBar );
@@ -617,15 +617,15 @@ namespace solrilin.locators.neon.ui
             this._colorPickButton.Visible = false;
             this._colorPickButton.Click += new System.EventHandler( this._colorPickButton_Click );
             // 
-            // label1
+            // _regionHintLabel
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point( 3, 273 );
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size( 196, 13 );
-            this.label1.TabIndex = 5;
-            this.label1.Text = "Click on the image to turn regions on/off";
+            this._regionHintLabel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this._regionHintLabel.AutoSize = true;
+            this._regionHintLabel.Location = new System.Drawing.Point( 3, 273 );
+            this._regionHintLabel.Name = "_regionHintLabel";
+            this._regionHintLabel.Size = new System.Drawing.Size( 196, 13 );
+            this._regionHintLabel.TabIndex = 5;
+            this._regionHintLabel.Text = "Click on the image to turn regions on/off";
             // 
             // _irIntensityLabel
             // 
@@ -727,17 +727,17 @@ namespace solrilin.locators.neon.ui
             this._disconnectButton.Visible = false;
             this._disconnectButton.Click += new System.EventHandler( this._disconnectButton_Click );
             // 
-            // _statusStrip1
+            // _statusStrip
             // 
-            this._statusStrip1.Items.AddRange(
+            this._statusStrip.Items.AddRange(
             new System.Windows.Forms.ToolStripItem[] {
             this._statusBarLabel} );
-            this._statusStrip1.Location = new System.Drawing.Point( 0, 438 );
-            this._statusStrip1.Name = "_statusStrip1";
-            this._statusStrip1.Size = new System.Drawing.Size( 476, 22 );
-            this._statusStrip1.SizingGrip = false;
-            this._statusStrip1.TabIndex = 20;
-            this._statusStrip1.Text = "_statusStrip1";
+            this._statusStrip.Location = new System.Drawing.Point( 0, 438 );
+            this._statusStrip.Name = "_statusStrip";
+            this._statusStrip.Size = new System.Drawing.Size( 476, 22 );
+            this._statusStrip.SizingGrip = false;
+            this._statusStrip.TabIndex = 20;
+            this._statusStrip.Text = "_statusStrip";
             // 
             // _statusBarLabel
             // 
@@ -751,7 +751,7 @@ namespace solrilin.locators.neon.ui
             this.AutoScaleDimensions = new System.Drawing.SizeF( 6F, 13F );
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size( 476, 460 );
-            this.Controls.Add( this._statusStrip1 );
+            this.Controls.Add( this._statusStrip );
             this.Controls.Add( this._disconnectButton );
             this.Controls.Add( this._logoPictureBox );
             this.Controls.Add( this._settingsGroupBox );
@@ -777,8 +777,8 @@ namespace solrilin.locators.neon.ui
             this._irOutputPatternGroupBox.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this._irIntensityTrackBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._logoPictureBox)).EndInit();
-            this._statusStrip1.ResumeLayout( false );
-            this._statusStrip1.PerformLayout();
+            this._statusStrip.ResumeLayout( false );
+            this._statusStrip.PerformLayout();
             this.ResumeLayout( false );
             this.PerformLayout();
 

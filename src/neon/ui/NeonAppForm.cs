@@ -393,16 +393,16 @@ namespace solrilin.locators.neon.ui
 
             if( _neonProc.State == DeviceState.Starting )
             {
-                _statusDisplayLabel.Text = "Initializing";
+                _statusDisplayLabel.Text = Constants.LocatorStatusInitializing;
             }
             else if( _neonProc.State == DeviceState.Started )
             {
-                _statusDisplayLabel.Text = "Connected";
+                _statusDisplayLabel.Text = Constants.LocatorStatusConnected;
                 canAccess = true;
             }
             else if( _neonProc.State == DeviceState.InUse )
             {
-                _statusDisplayLabel.Text = "Port in use";
+                _statusDisplayLabel.Text = Constants.LocatorStatusPortInUse;
                 haveModel = false;
             }
             else if( _neonProc.State == DeviceState.AccessDenied )
@@ -411,17 +411,17 @@ namespace solrilin.locators.neon.ui
                 // run during the modal dialog, and later ticks in the same AccessDenied state,
                 // take the else branch instead of opening a second dialog. The dialog also waits
                 // until the splash has closed.
-                if( _statusDisplayLabel.Text != "Login required" && _splash == null )
+                if( _statusDisplayLabel.Text != Constants.LocatorStatusAccessDenied && _splash == null )
                 {
                     EnterPasswordDialog epd = new EnterPasswordDialog();
-                    _statusDisplayLabel.Text = "Login required";
+                    _statusDisplayLabel.Text = Constants.LocatorStatusAccessDenied;
                     if( epd.ShowDialog( this ) == DialogResult.OK )
                     {
                         _neonProc.Info.Password = epd.Password;
                         // If the dialog is cancelled the label stays "Login required", which
                         // enables the Login menu item on the next pass.
                         _neonProc.RestartCommunication();
-                        _statusDisplayLabel.Text = "Initializing";
+                        _statusDisplayLabel.Text = Constants.LocatorStatusInitializing;
                     }
                 }
                 else
@@ -431,7 +431,7 @@ namespace solrilin.locators.neon.ui
             }
             else
             {
-                _statusDisplayLabel.Text = "Disconnected";
+                _statusDisplayLabel.Text = Constants.LocatorStatusDisconnected;
                 haveModel = false;
             }
 
