@@ -42,21 +42,21 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		// status codes, and code 1 starts the automatic firmware prompt.
 		_bsl = BSL430.getSingleton(this);
 		_bsl.addBSLDeviceStatusDelegate(bslDeviceStatusChanged);
-		// The three identifiers share vendor ID 0x1C40 and differ only in product ID;
+		// The three identifiers share vendor ID SolriLinUsbVid and differ only in product ID;
 		// installFirmware later queries 0x05f4 directly when the model is unknown.
 		BSL430.HIDIdentifier hid;
 		hid = new BSL430.HIDIdentifier();
-		hid.VID = 0x1C40;
+		hid.VID = Constants.SolriLinUsbVid;
 		hid.PID = 0x05f4;
 		hid.password = __appResources.GetString("Purposefully_Wrong_Password");
 		_bsl.addHIDIdentifier(hid);
 		hid = new BSL430.HIDIdentifier();
-		hid.VID = 0x1C40;
+		hid.VID = Constants.SolriLinUsbVid;
 		hid.PID = 0x05f2;
 		hid.password = __appResources.GetString("Purposefully_Wrong_Password");
 		_bsl.addHIDIdentifier(hid);
 		hid = new BSL430.HIDIdentifier();
-		hid.VID = 0x1C40;
+		hid.VID = Constants.SolriLinUsbVid;
 		hid.PID = 0x05f3;
 		hid.password = __appResources.GetString("Purposefully_Wrong_Password");
 		_bsl.addHIDIdentifier(hid);
@@ -68,7 +68,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		InitializeComponent();
 		// Create the control/field connection bits.
 		_numericFields.Add(new NumericSettingField("Location", "LOC", 1, 9999, 1, 4, _locationCodeTextBox));
-        _numericFields.Add(new NumericSettingField("XTAL Capacitance", "XCAP", 1, 255, 1, -1, _xtalCapaticanceTextBox));
+        _numericFields.Add(new NumericSettingField("XTAL Capacitance", "XCAP", 1, 255, 1, -1, _xtalCapacitanceTextBox));
         _numericFields.Add(new NumericSettingField("Combined Minimum to Compete", "MINRSSI", 1, 511, 1, -1, _cssiMinTextBox));
         _numericFields.Add(new NumericSettingField("Combined Minimum for Immediate Success", "GTDRSSI", 1, 511, 1, -1, _cssiWinTextBox));
         _numericFields.Add(new NumericSettingField("Maximum Successful Cycles", "CYCMIN", 1, 255, 1, -1, _tagCycleMinTextBox));
@@ -205,7 +205,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
         }
         if (modelNumber == null || modelNumber.Length == 0)
         {
-            modelNumber = BSL430.GetBSLUSBDeviceVersion(0x1C40, 0x05f4);
+            modelNumber = BSL430.GetBSLUSBDeviceVersion(Constants.SolriLinUsbVid, 0x05f4);
         }
         if (modelNumber != null)
         {
@@ -378,7 +378,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
     /// </summary>
     private void MainAppForm_Shown(object sender, EventArgs e)
 	{
-		_updateRoomLocatorStatus(true);
+		_updateProximityLocatorStatus(true);
 		_appSettings.ReadExistingConfig();
 		_appSettings.FindNeon();
 		_processor.Info = _appSettings.NeonInfo;
@@ -402,7 +402,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		{
 			_autoReadPromptToolStripMenuItem.Checked = true;
 		}
-		_processor.StatusChange += new StatusChange(_neonStatusChangeHandler);
+		_processor.StatusChange += new StatusChange(_auroraStatusChangeHandler);
 		_periodicTimer.Enabled = true;
 		_splash = new SplashForm("solrilin.locators.aurora.img.proximitylocatorutility_splash_320x240.jpg");
 		// DateTime ticks are 100 ns units; the timer compares against this start value.
@@ -554,7 +554,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 
 	// True if NEON status events should be pushed through to the form display as they'e received.  Otherwise they should be repainted
 	// only when form is not in active modeless dialog state.
-	private void _updateRoomLocatorStatus(bool statusChanged)
+	private void _updateProximityLocatorStatus(bool statusChanged)
 	{
 		// The statusChanged argument decides the refresh: true rewrites the model, version and
 		// serial labels, and false only fills labels that are empty. deviceDetailsValid stays true
@@ -564,18 +564,18 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		if (_processor.State == DeviceState.Starting)
 		{
 			_bsl.Enabled = false;
-			_statusDisplayLabel.Text = "Initializing";
+			_statusDisplayLabel.Text = Constants.LocatorStatusInitializing;
 		}
 		else if (_processor.State == DeviceState.Started)
 		{
 			_bsl.Enabled = false;
-			_statusDisplayLabel.Text = "Connected";
+			_statusDisplayLabel.Text = Constants.LocatorStatusConnected;
 			connected = true;
 		}
 		else if (_processor.State == DeviceState.InUse)
 		{
 			_bsl.Enabled = true;
-			_statusDisplayLabel.Text = "Port in use";
+			_statusDisplayLabel.Text = Constants.LocatorStatusPortInUse;
 			deviceDetailsValid = false;
 		}
 		else if (_processor.State == DeviceState.AccessDenied)
@@ -584,16 +584,16 @@ public class AuroraAppForm : Form, SystemMessageSource {
 			// Prompts for a password only once per denial. The label then stays "Login required",
 			// so later ticks set denied, which shows the Login menu instead. No prompt appears
 			// while the splash is open.
-			if (_statusDisplayLabel.Text != "Login required" && _splash == null)
+			if (_statusDisplayLabel.Text != Constants.LocatorStatusAccessDenied && _splash == null)
 			{
 				EnterPasswordDialog passwordDialog = new EnterPasswordDialog();
-				_statusDisplayLabel.Text = "Login required";
+				_statusDisplayLabel.Text = Constants.LocatorStatusAccessDenied;
 				if (passwordDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					_processor.Info.Password = passwordDialog.Password;
 					_processor.RestartCommunication();
 					// Resetting the label means a further denial after this login prompts again.
-					_statusDisplayLabel.Text = "Initializing";
+					_statusDisplayLabel.Text = Constants.LocatorStatusInitializing;
 				}
 			}
 			else
@@ -604,7 +604,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		else
 		{
 			_bsl.Enabled = true;
-			_statusDisplayLabel.Text = "Disconnected";
+			_statusDisplayLabel.Text = Constants.LocatorStatusDisconnected;
 			deviceDetailsValid = false;
 		}
 		if (deviceDetailsValid)
@@ -762,11 +762,11 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	/// only recorded; the next tick then redraws labels with statusChanged true. On Started it sets
 	/// the flag that makes the timer ask about reading the device configuration.
 	/// </summary>
-	private void _neonStatusChangeHandler(Processor nProc, DeviceState state)
+	private void _auroraStatusChangeHandler(Processor nProc, DeviceState state)
 	{
 		if (_periodicTimer.Enabled)
 		{
-			_updateRoomLocatorStatus(true);
+			_updateProximityLocatorStatus(true);
 			if (state == DeviceState.Started)
 			{
 				_promptToReadDeviceConfiguration = true;
@@ -858,7 +858,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	}
 
 	/// <summary>
-	/// Success sets _neonReinit, so the next tick restarts communication and the new serial number
+	/// Success sets _auroraReinit, so the next tick restarts communication and the new serial number
 	/// is read back.
 	/// </summary>
 	private void _setSerialNumCallback(string response)
@@ -866,7 +866,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		if (response != null && response == "OK")
 		{
 			_statusBarLabel.Text = "Serial Number successfully changed";
-			_neonReinit = true;
+			_auroraReinit = true;
 		}
 		else
 		{
@@ -884,7 +884,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		if (response != null && response == "OK")
 		{
 			_statusBarLabel.Text = "Device settings reset to default values";
-			_neonReinit = true;
+			_auroraReinit = true;
 		}
 		else
 		{
@@ -902,10 +902,10 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	/// </summary>
 	private void _periodicTimer_Tick(object sender, EventArgs e)
 	{
-		if (_neonReinit)
+		if (_auroraReinit)
 		{
 			// Restart *after* clearing any potentially stale command responses.
-			_neonReinit = false;
+			_auroraReinit = false;
 			// The flag is cleared first, so a restart is requested only once even if a message box
 			// later lets another tick run.
 			_processor.RestartCommunication();
@@ -917,7 +917,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 			_determineFormTitle();
 		}
 		// For post-modal dialog connection status event process.
-		_updateRoomLocatorStatus(_deferredStatusUpdate);
+		_updateProximityLocatorStatus(_deferredStatusUpdate);
 		_deferredStatusUpdate = false;
 		if (_splash != null)
 		{
@@ -1139,7 +1139,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 
 	/// <summary>
 	/// The timer is paused while the modal selection dialog runs, so status events are deferred
-	/// through _neonStatusChangeHandler. The read prompt is raised only when a different address
+	/// through _auroraStatusChangeHandler. The read prompt is raised only when a different address
 	/// ends up Started. Clearing the status label lets a following AccessDenied state show the
 	/// password prompt again.
 	/// </summary>
@@ -1415,7 +1415,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this._saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 		this._exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-		this.actionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+		this._deviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this._selectDevicesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this._readSettingsFromDeviceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 		this._applySettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -1465,7 +1465,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this._batteryCurrentValueTextBox = new System.Windows.Forms.NumericUpDown();
 		this._lowBatteryThresholdLabel = new System.Windows.Forms.Label();
 		this._xtalCapacitanceLabel = new System.Windows.Forms.Label();
-		this._xtalCapaticanceTextBox = new System.Windows.Forms.NumericUpDown();
+		this._xtalCapacitanceTextBox = new System.Windows.Forms.NumericUpDown();
 		this._locationCodeLabel = new System.Windows.Forms.Label();
 		this._locationCodeTextBox = new System.Windows.Forms.NumericUpDown();
 		this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -1509,7 +1509,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this.panel4.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)(this._lowBatteryThresholdTextBox)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this._batteryCurrentValueTextBox)).BeginInit();
-		((System.ComponentModel.ISupportInitialize)(this._xtalCapaticanceTextBox)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this._xtalCapacitanceTextBox)).BeginInit();
 		((System.ComponentModel.ISupportInitialize)(this._locationCodeTextBox)).BeginInit();
 		this._deviceDetailsGroupBox.SuspendLayout();
 		this.panel2.SuspendLayout();
@@ -1525,7 +1525,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this._menuStrip.BackColor = System.Drawing.Color.Transparent;
 		this._menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this._fileToolStripMenuItem,
-			this.actionToolStripMenuItem,
+			this._deviceToolStripMenuItem,
 			this._aboutToolStripMenuItem});
 		this._menuStrip.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
 		this._menuStrip.Location = new System.Drawing.Point(11, 0);
@@ -1589,9 +1589,9 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this._exitToolStripMenuItem.Text = "E&xit";
 		this._exitToolStripMenuItem.Click += new System.EventHandler(this._exitToolStripMenuItem_Click);
 		// 
-		// actionToolStripMenuItem
+		// _deviceToolStripMenuItem
 		// 
-		this.actionToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+		this._deviceToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 			this._selectDevicesToolStripMenuItem,
 			this._readSettingsFromDeviceToolStripMenuItem,
 			this._applySettingsToolStripMenuItem,
@@ -1604,11 +1604,11 @@ public class AuroraAppForm : Form, SystemMessageSource {
 			this._setSerialnumberToolStripMenuItem,
 			this._resetToDefaultSettingsToolStripMenuItem,
 			this._upgradeDeviceFirmwareToolStripMenuItem});
-		this.actionToolStripMenuItem.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
-		this.actionToolStripMenuItem.ForeColor = System.Drawing.SystemColors.ControlText;
-		this.actionToolStripMenuItem.Name = "actionToolStripMenuItem";
-		this.actionToolStripMenuItem.Size = new System.Drawing.Size(57, 20);
-		this.actionToolStripMenuItem.Text = "&Device";
+		this._deviceToolStripMenuItem.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold);
+		this._deviceToolStripMenuItem.ForeColor = System.Drawing.SystemColors.ControlText;
+		this._deviceToolStripMenuItem.Name = "_deviceToolStripMenuItem";
+		this._deviceToolStripMenuItem.Size = new System.Drawing.Size(57, 20);
+		this._deviceToolStripMenuItem.Text = "&Device";
 		// 
 		// _selectDevicesToolStripMenuItem
 		// 
@@ -2094,7 +2094,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this.panel4.Controls.Add(this._batteryCurrentValueTextBox);
 		this.panel4.Controls.Add(this._lowBatteryThresholdLabel);
 		this.panel4.Controls.Add(this._xtalCapacitanceLabel);
-		this.panel4.Controls.Add(this._xtalCapaticanceTextBox);
+		this.panel4.Controls.Add(this._xtalCapacitanceTextBox);
 		this.panel4.Controls.Add(this._locationCodeLabel);
 		this.panel4.Controls.Add(this._locationCodeTextBox);
 		this.panel4.Dock = System.Windows.Forms.DockStyle.Top;
@@ -2148,19 +2148,19 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this._xtalCapacitanceLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 		this._xtalCapacitanceLabel.Visible = false;
 		// 
-		// _xtalCapaticanceTextBox
+		// _xtalCapacitanceTextBox
 		// 
-		this._xtalCapaticanceTextBox.BackColor = System.Drawing.Color.White;
-		this._xtalCapaticanceTextBox.Location = new System.Drawing.Point(235, 3);
-		this._xtalCapaticanceTextBox.Maximum = new decimal(new int[] {
+		this._xtalCapacitanceTextBox.BackColor = System.Drawing.Color.White;
+		this._xtalCapacitanceTextBox.Location = new System.Drawing.Point(235, 3);
+		this._xtalCapacitanceTextBox.Maximum = new decimal(new int[] {
 			7167,
 			0,
 			0,
 			0});
-		this._xtalCapaticanceTextBox.Name = "_xtalCapaticanceTextBox";
-		this._xtalCapaticanceTextBox.Size = new System.Drawing.Size(52, 20);
-		this._xtalCapaticanceTextBox.TabIndex = 3;
-		this._xtalCapaticanceTextBox.Visible = false;
+		this._xtalCapacitanceTextBox.Name = "_xtalCapacitanceTextBox";
+		this._xtalCapacitanceTextBox.Size = new System.Drawing.Size(52, 20);
+		this._xtalCapacitanceTextBox.TabIndex = 3;
+		this._xtalCapacitanceTextBox.Visible = false;
 		// 
 		// _locationCodeLabel
 		// 
@@ -2484,7 +2484,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 		this.panel4.PerformLayout();
 		((System.ComponentModel.ISupportInitialize)(this._lowBatteryThresholdTextBox)).EndInit();
 		((System.ComponentModel.ISupportInitialize)(this._batteryCurrentValueTextBox)).EndInit();
-		((System.ComponentModel.ISupportInitialize)(this._xtalCapaticanceTextBox)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this._xtalCapacitanceTextBox)).EndInit();
 		((System.ComponentModel.ISupportInitialize)(this._locationCodeTextBox)).EndInit();
 		this._deviceDetailsGroupBox.ResumeLayout(false);
 		this._deviceDetailsGroupBox.PerformLayout();
@@ -2511,7 +2511,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	private System.Windows.Forms.ToolStripMenuItem _saveAsToolStripMenuItem;
 	private System.Windows.Forms.ToolStripMenuItem _newToolStripMenuItem;
 	private System.Windows.Forms.ToolStripMenuItem _openToolStripMenuItem;
-	private System.Windows.Forms.ToolStripMenuItem actionToolStripMenuItem;
+	private System.Windows.Forms.ToolStripMenuItem _deviceToolStripMenuItem;
 	private System.Windows.Forms.ToolStripMenuItem _selectDevicesToolStripMenuItem;
 	private System.Windows.Forms.ToolStripMenuItem _upgradeDeviceFirmwareToolStripMenuItem;
 	private System.Windows.Forms.ToolStripMenuItem _readSettingsFromDeviceToolStripMenuItem;
@@ -2562,7 +2562,7 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	private System.Windows.Forms.Button _disconnectButton;
 	private System.Windows.Forms.Panel panel3;
 	private System.Windows.Forms.Label _xtalCapacitanceLabel;
-	private System.Windows.Forms.NumericUpDown _xtalCapaticanceTextBox;
+	private System.Windows.Forms.NumericUpDown _xtalCapacitanceTextBox;
 	private System.Windows.Forms.TextBox _batteryStatusLabel;
 	private System.Windows.Forms.Label label5;
 	private System.Windows.Forms.Panel panel10;
@@ -2590,13 +2590,13 @@ public class AuroraAppForm : Form, SystemMessageSource {
 	#region Data members
 
 	// Boot loader device status reported when the device waits for new firmware.
-	private const int BSLStatusReadyForFirmware = 1;
+	private const int BSLStatusReadyForFirmware = BSL430.DEVICE_CONNECTED;
 
 	/// <summary>
 	/// Set by the serial-number and reset callbacks; the next tick restarts communication and
 	/// clears this flag.
 	/// </summary>
-	private bool _neonReinit = false;
+	private bool _auroraReinit = false;
 	/// <summary>
 	/// Set by /manufacturing; it shows extra menus and the full version, and it suppresses
 	/// automatic upgrade prompts.
