@@ -234,8 +234,8 @@ namespace solrilin.locators.common.hardware {
 		protected string getSegmentHex(Segment segment) {
 			StringBuilder sb = new StringBuilder();
 
-			// The address is lower-case hex, at least 4 digits. Data bytes are upper case, BYTES_PER_LINE
-			// (16) per line.
+			// The address is lower-case hex, at least 4 digits. Data bytes are upper case,
+			// BYTES_PER_LINE (16) per line.
 			sb.Append('@'.ToString() + string.Format("{0:x4}", segment.MemoryAddress));
 			sb.Append(NEWLINE);
 			for (int i = 0; i < segment.Data.Length; ) {

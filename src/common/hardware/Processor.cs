@@ -21,7 +21,6 @@ namespace solrilin.locators.common.hardware
     protected const int TypicalRetryCount = 3;
 
     private IStreamDevice _device;
-    private IStreamDevice _driver;
     private DeviceSettings _devSettings;
     private StateMachineStates _state;
     private StateMachineStates _newState;
@@ -79,18 +78,16 @@ namespace solrilin.locators.common.hardware
         if (_device != null)
           _device.close();
 
+        IStreamDevice driver = null;
         if (value != null && value.IfcType == InterfaceType.Serial)
-          _driver = new SerialPortDev(value);
+          driver = new SerialPortDev(value);
         else
-          {
           _device = null;
-          _driver = null;
-          }
 
         // set device generic interface pointer if we allocated a specific type of device driver
-        if (_driver != null)
+        if (driver != null)
           {
-          _device = _driver;
+          _device = driver;
           // A new port must run the login and version sequence again before the device is reported
           // as Started.
           _initializing = true;

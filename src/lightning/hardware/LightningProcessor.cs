@@ -38,8 +38,9 @@ namespace solrilin.locators.lightning.hardware
         {
             bool status = false;
 
-            // Queues only while fewer than MaxCmdCount commands are pending and the device is open. A false
-            // return means nothing was queued, and the caller's handler will never be called.
+            // Queues only while fewer than MaxCmdCount commands are pending and the device is open.
+            // A false return means nothing was queued, and the caller's handler will never be
+            // called.
             if (this.CmdQueue.Count < MaxCmdCount && Device.IsOpen)
             {
                 CommandElement nCommand = new CommandElement("SEG", "=SEG,", CommandTimeout, TypicalRetryCount, handler);
